@@ -1,0 +1,40 @@
+namespace Common.Domain
+{
+    public enum ApplicationSourceType
+	{
+        Unknown = -100,
+        Generic = -1,
+		PitTrader = 0,
+		DatabaseDirectInsert = 1,
+		ObnoVikMarkets = 4,
+		TradeUploadService = 5,
+		TradeRetrievalService = 6,
+		GlobexOrderFillService = 7,
+        UnitTest = 8,
+        SystemMonitor = 9,
+        ExternalMessagesService = 10,
+        MarketsLauncherApplication = 11,
+        FuturePricesUploadService = 12,
+        OrderFillCTSService = 14,
+        OrderFillCQGService = 15,
+        OrderFillICEService = 16,
+        SSO = 17,
+        ObnoVikAnywhere = 18,
+        ObnoVikMarketsFuturesService = 19,
+        ObnoVikMarketsGeneralInformationService = 20, 
+        ObnoVikMarketsInterestRateService = 21,
+        ObnoVikMarketsOptionParametersService = 22,
+        ObnoVikMarketsPositionService = 23,
+        ObnoVikMarketsSettlementsService = 24,
+        ObnoVikMarketsSheetService = 25,
+        ObnoVikMarketsUserService = 26,
+        ObnoVikMarketsWatchListService = 27,
+        OptionParametersUploadService = 40,
+        ICEInterestRateService = 41,
+        ObnoVikAdministrationService = 42,
+        WebAdministration = 43,
+        OptionParametersUploadServiceRest = 44,
+        MarketDataFeedReader = 100,
+		SettlementService = 101
+	}
+}

@@ -1,0 +1,8 @@
+namespace Common.Domain
+{
+    public enum BreakpointStyle
+    {
+        AbsoluteDistance,
+        StandardDeviation
+    };
+}

@@ -1,0 +1,8 @@
+namespace Common.Domain
+{
+    public enum ContractInterpolationMethodType
+    {
+        Default,
+        LinearInterpolationOfVolatility = 2
+    }
+}

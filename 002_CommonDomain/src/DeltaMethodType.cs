@@ -1,0 +1,8 @@
+namespace Common.Domain
+{
+	public enum DeltaMethodType
+	{
+		Fixed,
+		OneDayStandardDeviation
+	}
+}

@@ -1,0 +1,10 @@
+namespace Common.Domain
+{
+    /// <summary>
+    /// A security token carried as a string.
+    /// </summary>
+    public interface ISecurityToken
+    {
+        string Token { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Markets.WinForm.Application.Domain
+{
+    public interface ICoordinatedUniversalTimeRetriever
+    {
+        DateTime CoordinatedUniversalTime { get; }
+    }
+}

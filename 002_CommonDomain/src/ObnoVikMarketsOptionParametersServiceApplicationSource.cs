@@ -1,0 +1,13 @@
+using System;
+using Common.Framework;
+using Common.Logging;
+
+namespace Common.Domain
+{
+    [Serializable]
+    public class ObnoVikMarketsOptionParametersServiceApplicationSource : ApplicationSourceBase
+    {
+        public override ApplicationSourceType Value
+        { get { return ApplicationSourceType.ObnoVikMarketsOptionParametersService; } }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Common.Domain
+{
+    [Serializable]
+    public class OrderFillCQGServiceApplicationSource : ApplicationSourceBase
+    {
+        public override ApplicationSourceType Value
+        {
+            get
+            {
+                return ApplicationSourceType.OrderFillCQGService;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using Common.Framework;
+
+namespace Common.Domain
+{
+    [Serializable]
+    public class ToPrimitiveDecimalFromStringConversionStrategy : IConversionStrategy< string, decimal >
+    {
+        public virtual decimal Convert ( string value ) { return decimal.Parse ( value ); }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using Common.Framework;
+using Common.Logging;
+
+namespace Common.Domain
+{
+    [Serializable]
+    public class UnknownApplicationSource : ApplicationSourceBase
+    {
+        public override ApplicationSourceType Value
+		{ get { return ApplicationSourceType.Unknown; } }
+    }
+}

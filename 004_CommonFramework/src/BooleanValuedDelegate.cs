@@ -1,0 +1,7 @@
+namespace Common.Framework
+{
+	/// <summary>
+	/// Parameterless predicate, used by IAssertion.IsTrue.
+	/// </summary>
+	public delegate bool BooleanValuedDelegate();
+}

@@ -1,0 +1,10 @@
+namespace Common.Framework
+{
+	/// <summary>
+	/// Typed clone.
+	/// </summary>
+	public interface ICustomCloneable<out T>
+	{
+		T Clone();
+	}
+}

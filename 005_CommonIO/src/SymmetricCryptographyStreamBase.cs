@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using Common.Cryptography;
+using theLog = Common.Logging.ILog;
+using theLogManager = Common.Logging.LoggerManager;
+
+namespace Common.IO
+{
+	/// <summary>
+	/// Wraps a stream in a CryptoStream whose direction follows the mode: Read decrypts, Write
+	/// encrypts.
+	/// </summary>
+	public abstract class SymmetricCryptographyStreamBase
+		: StreamBase
+	{
+		protected abstract ISymmetricAlgorithm GetCryptographyAlgorithm ( string secret );
+
+		protected SymmetricCryptographyStreamBase ( Stream stream, CryptoStreamMode mode, string secret )
+		{
+			if ( theLog.IsTraceEnabled ) theLog.Trace("[SymmetricCryptographyStreamBase] called");
+			// Runs during base construction, so a subclass's GetCryptographyAlgorithm must not
+			// depend on fields the subclass constructor sets.
+			this.itsEncryptionStream = this.GetCryptographyStream(stream, mode, secret);
+		}
+		#region overrides
+		public override System.IO.Stream Source
+		{
+			get
+			{
+				return this.itsEncryptionStream;
+			}
+		}
+
+		public override void Flush()
+		{
+			if ( theLog.IsTraceEnabled ) theLog.Trace("[Flush] called");
+			// FlushFinalBlock writes the padded last block and may be called only once per stream;
+			// data cannot be added after this flush.
+			itsEncryptionStream.FlushFinalBlock();
+			base.Flush();
+		}
+
+		public override int Read ( byte[] buffer, int offset, int count )
+		{
+			if ( theLog.IsTraceEnabled ) theLog.Trace("[Read] called");
+			return this.Source.Read(buffer, offset, count);
+		}
+
+		public override void Write ( byte[] buffer, int offset, int count )
+		{
+			if ( theLog.IsTraceEnabled ) theLog.Trace("[Write] called");
+			this.Source.Write(buffer, offset, count);
+		}
+		#endregion
+
+		protected virtual CryptoStream GetCryptographyStream ( Stream stream, CryptoStreamMode mode, String secret )
+		{
+			if ( theLog.IsTraceEnabled ) theLog.Trace("[GetCryptographyStream] called");
+			ISymmetricAlgorithm cryptography = GetCryptographyAlgorithm(secret);
+			// Any mode other than Read gets an encryptor.
+			ICryptoTransform encryptor = Object.Equals(mode, CryptoStreamMode.Read) ? cryptography.CreateDecryptor() : cryptography.CreateEncryptor();
+			// The CryptoStream takes over the inner stream, and disposing it disposes the inner
+			// stream too.
+			return new CryptoStream(stream, encryptor, mode);
+		}
+
+		#region members
+		private CryptoStream itsEncryptionStream;
+		private static theLog theLog = new theLogManager().GetLogger(typeof(SymmetricCryptographyStreamBase));
+		#endregion
+	}
+}

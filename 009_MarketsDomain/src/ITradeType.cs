@@ -1,0 +1,10 @@
+namespace Markets.Domain
+{
+	/// <summary>
+	/// Only a code is given.
+	/// </summary>
+	public interface ITradeType
+	{
+		string Code { get; }
+	}
+}

@@ -1,0 +1,11 @@
+using Common.Domain;
+
+namespace Markets.Domain
+{
+	public interface IVenue
+	{
+		IString Code { get; }
+		IString Description { get; }
+		IString Exchange { get; }
+	}
+}
