@@ -21,7 +21,7 @@ namespace Common.Logging
   /// <?xml version="1.0" encoding="utf-8" ?>
   /// <configuration>
   ///   <appSettings>
-  ///     <add key="Common.Logging.LoggerManager" value="Common.Logging.Log4NetLoggerManager, Common.Logging.Log4Net"/>
+  ///     <add key="Common.Logging.LoggerManager" value="Common.Logging.Log4Net.LoggerManager, Common.Logging.Log4Net"/>
   ///   </appSettings>
   /// </configuration>
   /// ]]>

@@ -1072,11 +1072,11 @@ namespace Common.Logging.Log4Net
             // of properties.
             IDictionary<MessageProperty, object> properties = new Dictionary<MessageProperty, object>();
 
-            // Application and Exception get the same "sourceID: summary" text. For example,
+            // The identifier and the summary get the same "sourceID: summary" text. For example,
             // sourceID "Svc" and summary "Load" both give "Svc: Load".
-            properties.Add( MessageProperty.Application, string.Format( "{0}: {1}", sourceID, summary ) );
-            properties.Add( MessageProperty.Exception, string.Format( "{0}: {1}", sourceID, summary ) );
-            properties.Add( MessageProperty.Severity, severity );
+            properties.Add( MessageProperty.MessageIdentifier, string.Format( "{0}: {1}", sourceID, summary ) );
+            properties.Add( MessageProperty.MessageSummary, string.Format( "{0}: {1}", sourceID, summary ) );
+            properties.Add( MessageProperty.MessageSeverity, severity );
 
             // The message object is the key, so the same message object logged at the same time
             // from two threads shares one entry; what a duplicate Add does depends on

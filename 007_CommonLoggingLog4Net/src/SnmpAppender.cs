@@ -352,8 +352,8 @@ namespace Common.Logging.Log4Net
             // The trap carries the address the socket is actually bound to, which is the wildcard
             // address when LocalAddress is Any.
             IPAddress serverIP = ((IPEndPoint)Client.Client.LocalEndPoint).Address;
-            string id = GetTrapVariable(loggingEvent.MessageObject, MessageProperty.ID);
-            string message = GetTrapVariable(loggingEvent.MessageObject, MessageProperty.Message);
+            string id = GetTrapVariable(loggingEvent.MessageObject, MessageProperty.MessageIdentifier);
+            string message = GetTrapVariable(loggingEvent.MessageObject, MessageProperty.MessageSummary);
 
             // The ID is expected to already be in the cache, because ShouldSendLoggingEvent
             // records it before a send; an uncached ID throws KeyNotFoundException here.
@@ -361,7 +361,7 @@ namespace Common.Logging.Log4Net
                 message += String.Format(" ({0} messages per minute limit reached)",
                                          MaximumNumberOfUniqueMessagesPerMinute);
 
-            string status = GetTrapVariable(loggingEvent.MessageObject, MessageProperty.Status).ToUpper();
+            string status = GetTrapVariable(loggingEvent.MessageObject, MessageProperty.MessageSeverity).ToUpper();
 
             return new SnmpTrapInformation(GenericTrapType,
                                            SpecificTrapType,
@@ -536,7 +536,7 @@ namespace Common.Logging.Log4Net
             if (!shouldSend)
                 return false;
 
-            string id = GetTrapVariable(loggingEvent.MessageObject, MessageProperty.ID);
+            string id = GetTrapVariable(loggingEvent.MessageObject, MessageProperty.MessageIdentifier);
 
             bool containsID = theLoggingEventCache.ContainsKey(id);
             DateTime expiry = containsID ? theLoggingEventCache[id].Item2.AddMinutes(1.0) : DateTime.MaxValue;

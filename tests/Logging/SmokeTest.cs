@@ -1,0 +1,5 @@
+namespace Tests.Logging
+{
+  using Xunit;
+  public class SmokeTest { [Fact] public void Runs() { Assert.True(true); } }
+}
