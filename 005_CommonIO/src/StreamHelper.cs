@@ -36,11 +36,6 @@ namespace Common.IO
                 AddBuffer(list, buffer, count);
 
                 // From MSDN: The Stream.Read returns 0 if no bytes  were read, which can occur if the current Position is at the end of  the stream.
-
-                if (count < buffer.Length)
-                {
-                    break;
-                }
             }
 
             return list;
