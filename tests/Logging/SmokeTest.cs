@@ -1,5 +1,0 @@
-namespace Tests.Logging
-{
-  using Xunit;
-  public class SmokeTest { [Fact] public void Runs() { Assert.True(true); } }
-}
