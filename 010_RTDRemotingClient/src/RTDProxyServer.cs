@@ -304,7 +304,7 @@ namespace RTD.Remoting.Client {
 			string codeBase = Assembly.GetExecutingAssembly().GetName().CodeBase;
 			string module = Assembly.GetExecutingAssembly().ManifestModule.Name;
 
-			string path = codeBase.Substring("file:///".Length, codeBase.Length - module.Length - "file:///".Length);
+			string path = new Uri(codeBase.Substring(0, codeBase.Length - module.Length)).LocalPath;
 
 			// args.Name is used as given. A full display name such as "X, Version=..." therefore
 			// produces a file name that will not exist, and the method returns null.

@@ -84,8 +84,8 @@ namespace RTD.Remoting.Client
             if (string.IsNullOrEmpty(configFile)) throw new ArgumentException("configFile cannot be null or empty");
             if (configFile.StartsWith(@"file:///"))
             {
-                //'nough said
-                configFile = configFile.Remove(0, @"file:///".Length);
+                // The code base is a file URI; its local path is right on Windows and under Mono alike
+                configFile = new Uri(configFile).LocalPath;
             }
 
             InitializeObjects(configFile);
