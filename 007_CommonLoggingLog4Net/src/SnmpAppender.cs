@@ -397,9 +397,9 @@ namespace Common.Logging.Log4Net
         /// </summary>
         protected virtual long GetUptimeTicks()
         {
-            // Ticks are 100-nanosecond units since this appender was constructed, so one second of
-            // uptime gives 10,000,000.
-            return (DateTime.Now - itsStartDateTime).Ticks;
+            // Hundredths of a second since this appender was constructed, the unit of SNMP
+            // TimeTicks, so one second of uptime gives 100.
+            return (DateTime.Now - itsStartDateTime).Ticks / (TimeSpan.TicksPerMillisecond * 10);
         }
 
         /// <summary>
@@ -555,7 +555,7 @@ namespace Common.Logging.Log4Net
 
             // Within an open window the count grows, but the window start is kept, so the window
             // runs a fixed minute from the first event. With the default limit of 10, counts 1 to
-            // 9 are sent and counts 10 and above are dropped until the minute passes.
+            // 10 are sent and counts 11 and above are dropped until the minute passes.
             if (containsID && isExpired)
             {
                 Tuple<string, DateTime, int> loggingEventCache = theLoggingEventCache[id];
@@ -564,7 +564,7 @@ namespace Common.Logging.Log4Net
                 theLoggingEventCache[id] =
                     new Tuple<string, DateTime, int>(id, loggingEventCache.Item2, newCount);
 
-                shouldSend = newCount < MaximumNumberOfUniqueMessagesPerMinute;
+                shouldSend = newCount <= MaximumNumberOfUniqueMessagesPerMinute;
 
                 if (theLog.IsDebugEnabled)
                     theLog.DebugFormat("[ShouldSendLoggingEvent] {0}; Count: {1}; Max: {2}; ID: {3}",

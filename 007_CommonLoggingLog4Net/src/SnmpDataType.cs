@@ -15,7 +15,7 @@ namespace Common.Logging.Log4Net
         /// <summary>
         /// A human readable display string.
         /// </summary>
-        DisplayString = 0x03,
+        DisplayString = 0x04,
 
         /// <summary>
         /// An octet string, may be a human readable string or a hex encoded byte array.
