@@ -81,7 +81,7 @@ namespace Common.Domain
 						command.Execute();
 					}
 				}
-				catch (Exception ex)
+				catch (System.Exception ex)
 				{
 					theLog.Error(ex, ex);
 				}
@@ -279,7 +279,7 @@ namespace Common.Domain
 				itsCurrentlyExecutingCommand = command;
 				command.Execute();
 			}
-			catch (Exception ex)
+			catch (System.Exception ex)
 			{
 				theLog.Error(string.Format("An IApplicationCommand experienced an error when its Execute method was called.  The command's high level details are: {0}.  Details of the error follow: ", command), ex);
 			}
@@ -321,7 +321,7 @@ namespace Common.Domain
 						commandStartTime, milliseconds.ToString("n0"), reason);
 				}
 			}
-			catch (Exception ex)
+			catch (System.Exception ex)
 			{
 				theLog.ErrorFormat("An error occurred when trying to log the application command OnFrozen (Freeze) event. Error: {0}", ex.Message);
 				//Only an exception we'll ignore.

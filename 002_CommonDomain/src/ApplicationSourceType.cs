@@ -15,6 +15,7 @@ namespace Common.Domain
         ExternalMessagesService = 10,
         MarketsLauncherApplication = 11,
         FuturePricesUploadService = 12,
+        OrderFillService = 13,
         OrderFillCTSService = 14,
         OrderFillCQGService = 15,
         OrderFillICEService = 16,

@@ -28,7 +28,7 @@ namespace Common.Domain
                 return Create(type);
             }
             //An exception could occur here if the enum was renamed
-            catch(Exception)
+            catch(System.Exception)
             {
                 return new UnknownApplicationSource();
             }
@@ -48,7 +48,7 @@ namespace Common.Domain
                 // default branch of the switch rather than this catch.
                 return Create((ApplicationSourceType) applicationSource);
             }
-            catch(Exception)
+            catch(System.Exception)
             {
                 return new UnknownApplicationSource();
             }

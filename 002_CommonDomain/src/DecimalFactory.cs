@@ -150,7 +150,7 @@ namespace Common.Domain
                     return Create(Convert.ToDecimal(value));
                 }
 
-                catch (Exception)
+                catch (System.Exception)
                 {
                     return NotANumberDecimal.Instance;
                 }

@@ -37,7 +37,7 @@ namespace Common.Domain
 			{
 				return Create(Convert.ToDouble(value));
 			}
-			catch (Exception)
+			catch (System.Exception)
 			{
 				return NotANumberDouble.Instance;
 			}
@@ -61,7 +61,7 @@ namespace Common.Domain
 			{
 				return Create(Convert.ToDouble(value));
 			}
-			catch (Exception)
+			catch (System.Exception)
 			{
 				return NotANumberDouble.Instance;
 			}

@@ -139,7 +139,7 @@ namespace Common.Domain
                 string path = GetEulaPath();
                 return GetStreamOfPath(path);   
             }
-            catch(Exception ex)
+            catch(System.Exception ex)
             {
                 theLog.Error(ex, ex);
                 return new StringStream(string.Format("End User License not found on " +

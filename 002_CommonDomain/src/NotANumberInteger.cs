@@ -59,16 +59,11 @@ namespace Common.Domain
     #region IComparable
 
     /// <summary>
-    /// Compare c to this. Only the case where c is not a NaN is useful, even it is not efficient. 
+    /// Compare c to this, as CompareTo(IInteger) does: NaN is the least value and equals NaN.
     /// </summary>
     public int CompareTo(object obj)
     {
-      NotANumberInteger nan = obj as NotANumberInteger;
-      // Null or any object that is not a NotANumberInteger gives 1; only a NotANumberInteger gives
-      // -1.
-      if (object.ReferenceEquals(nan, null))
-        return 1; // because NaN is the least value
-      return -1; // it cannot be that self is from Of type NaN because there is only one instance
+      return CompareTo(obj as IInteger);
     }
 
     #endregion

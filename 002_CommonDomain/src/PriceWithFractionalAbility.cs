@@ -27,7 +27,7 @@ namespace Common.Domain
 				ValidateArguments(nonFractionalPrice, denominator);
 				itsValue = Initialize(nonFractionalPrice, denominator); 
 			}
-			catch (Exception)
+			catch (System.Exception)
 			{
 				theLog.Error(string.Format("[PriceWithFractionalAbility] experienced an error processing decimal of {0} and denominator of {1}", nonFractionalPrice, denominator));
 				throw;

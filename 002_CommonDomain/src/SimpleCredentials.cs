@@ -21,6 +21,12 @@ namespace Common.Domain
             itsPassword = password;
         }
 
+        public virtual IAuthenticationCredentials Copy(IAuthenticationTokenFactory factory)
+        {
+            if ( theLog.IsTraceEnabled ) theLog.Trace ( "[Copy] called" );
+            return factory.Create(new TrimmedAndUppercasedStringUID(itsUsername.ToString()), itsPassword);
+        }
+
         public virtual IString Password
         {
             get { return itsPassword; }

@@ -1,27 +1,11 @@
 using System;
-
-using Common.Logging;
+using Common.Framework;
 
 namespace Common.Domain
 {
-	/// <summary>
-	/// Parses with the current culture; null or malformed input throws from decimal.Parse instead
-	/// of producing a non-number value.
-	/// </summary>
-	[Serializable]
-	public class ToDecimalFromStringConversionStrategy : Common.Framework.IConversionStrategy<string, IDecimal>
-	{
-		#region ConversionStrategy<T,TU> Members
-
-		public virtual IDecimal Convert(string value)
-		{
-			if (log.IsTraceEnabled) log.Trace ("[Convert] called");
-			DecimalFactory factory = new DecimalFactory();
-			return factory.Create(decimal.Parse(value));
-		}
-
-		#endregion
-
-		static ILog log = new LoggerManager().GetLogger(typeof(ToDecimalFromStringConversionStrategy));
-	}
+    [Serializable]
+    public class ToDecimalFromStringConversionStrategy : IConversionStrategy< string, decimal >
+    {
+        public virtual decimal Convert ( string value ) { return decimal.Parse ( value ); }
+    }
 }

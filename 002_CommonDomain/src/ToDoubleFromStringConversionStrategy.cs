@@ -1,28 +1,21 @@
 using System;
-using Common.Framework;
-using Common.Exception;
 using Common.Logging;
 
 namespace Common.Domain
 {
     [Serializable]
-    public class ToDoubleFromStringConversionStrategy : IConversionStrategy<string, IDouble>
+    public class ToDoubleFromStringConversionStrategy : Common.Framework.IConversionStrategy<string, Double>
     {
-        //--------------------------------------------------------------
-        private static ILog log;
-		//--------------------------------------------------------------
-
-        public virtual IDouble Convert(string value)
+        public virtual double Convert(string value)
         {
-            if (log.IsTraceEnabled) log.Trace("[Convert] called");
-            return new DoubleFactory().Create(double.Parse(value));
+            if(theLog.IsTraceEnabled) 
+                theLog.Trace("[Convert] called");
+            // Uses the current culture and throws on null or unparseable text; no fallback is
+            // applied.
+            return Double.Parse(value);
         }
 
-		//--------------------------------------------------------------
-		static ToDoubleFromStringConversionStrategy()
-		{
-            log = new LoggerManager().GetLogger(typeof(ToDoubleFromStringConversionStrategy));
-		}
-		//--------------------------------------------------------------
+
+        private static ILog theLog = new LoggerManager().GetLogger(typeof(ToDoubleFromStringConversionStrategy));
     }
 }

@@ -1,0 +1,11 @@
+using System;
+
+namespace Common.Domain
+{
+    [Serializable]
+    public class TradeUploadServiceApplicationSource : ApplicationSourceBase
+    {
+        public override ApplicationSourceType Value
+        { get { return ApplicationSourceType.TradeUploadService; } }
+    }
+}
