@@ -13,7 +13,7 @@ namespace Common.Framework
 	#endregion
 
 	[Serializable]
-	public class CollectionHelper
+	public static class CollectionHelper
 	{
 		/// <summary>
 		/// Adds the item only when Contains finds no equal element, so the collection's own
@@ -367,7 +367,7 @@ namespace Common.Framework
 			return builder.ToString();
 		}
 
-		public static string GetStringFromItemsInEnumerable(IEnumerable enumerable, string enumerableNameToIncludeAtBeginningOfString)
+		public static string GetStringFromItemsInEnumerable(this IEnumerable enumerable, string enumerableNameToIncludeAtBeginningOfString)
 		{
 			if (theLog.IsTraceEnabled) theLog.Trace("[GetStringFromItemsInEnumerable] called");
 			if (ReferenceEquals(enumerable, null)) return enumerableNameToIncludeAtBeginningOfString + ": <null>";
@@ -442,12 +442,10 @@ namespace Common.Framework
 
 		public static bool IsEmpty<T>(ICollection<T> collection)
 		{
-			// The cast assumes the ICollection<T> also implements the non-generic ICollection.
-			// Otherwise it throws InvalidCastException.
-			return IsEmpty((ICollection)collection);
+			return Equals(collection.Count, 0);
 		}
 
-		public static bool IsEmpty(ICollection collection)
+		public static bool IsEmpty<TCollection>(TCollection collection) where TCollection : ICollection
 		{
 			if (theLog.IsTraceEnabled) theLog.Trace("[IsEmpty] called");
 			if (theLog.IsDebugEnabled) theLog.DebugFormat("[IsEmpty] Count: {0}", collection.Count);

@@ -10,7 +10,7 @@ namespace Common.Framework
 	public class JobScheduler
 	{
         private static readonly ILog theLog = new LoggerManager().GetLogger(typeof(JobScheduler));
-        private Timer itsTimer;
+        private System.Threading.Timer itsTimer;
         private IScheduleGenerator itsScheduleGenerator;
         private IInvocationStrategy itsInvocationStrategy;
         private String itsName;
@@ -111,7 +111,7 @@ namespace Common.Framework
                 // A period of -1 tick makes the timer fire once; each run reschedules the next, so
                 // a slow job delays later runs instead of overlapping them.
                 if (ReferenceEquals(itsTimer, null))
-                    itsTimer = new Timer(OnTimerCallback, null, spanUntilRun, new TimeSpan(-1));
+                    itsTimer = new System.Threading.Timer(OnTimerCallback, null, spanUntilRun, new TimeSpan(-1));
                 else
                     itsTimer.Change(spanUntilRun, new TimeSpan(-1));
             }

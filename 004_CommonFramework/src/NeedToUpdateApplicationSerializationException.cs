@@ -5,7 +5,6 @@
 using System;
 using Common.Serialization;
 
-using Common.Serialization.Manager;
 
 namespace Common.Framework {
 	#region Exceptions

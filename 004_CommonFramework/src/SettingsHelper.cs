@@ -4,8 +4,6 @@ using System;
 using System.Collections;
 using System.Configuration;
 using System.IO;
-using Common.Collections;
-using Common.Reflection;
 
 #endregion using
 

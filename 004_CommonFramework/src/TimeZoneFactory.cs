@@ -1,7 +1,6 @@
 #region using
 
 using System;
-using Common.Domain;
 using Common.Logging;
 using Common.Serialization;
 
