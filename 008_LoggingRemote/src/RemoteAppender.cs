@@ -147,7 +147,7 @@ namespace Logging.Remote
                     // CreateInstance throw. A loaded type that does not implement
                     // ILogFilterStrategy yields null through the as cast, and the FilterStrategy
                     // getter then rebuilds the default.
-                    theFilterStrategy = Activator.CreateInstance(Type.GetType(value)) as ILogFilterStrategy;
+                    theFilterStrategy = Activator.CreateInstance(Type.GetType(value)) as Common.Logging.ILogFilterStrategy;
                 }
                 catch ( Exception )
                 {
@@ -279,7 +279,7 @@ namespace Logging.Remote
         /// set the filter strategy for this instance.
         /// </summary>
         /// <param name="strategy">The strategy to set.</param>
-        public virtual void SetFilterStrategy(ILogFilterStrategy strategy)
+        public virtual void SetFilterStrategy(Common.Logging.ILogFilterStrategy strategy)
         {
             // A null argument leaves the current strategy in place instead of removing it.
             if ( ! ReferenceEquals(strategy, null) )
@@ -344,7 +344,7 @@ namespace Logging.Remote
         /// <summary>
         /// Property to return a filter strategy for this Appender.
         /// </summary>
-        protected virtual ILogFilterStrategy FilterStrategy
+        protected virtual Common.Logging.ILogFilterStrategy FilterStrategy
         {
             get
             {
@@ -480,7 +480,7 @@ namespace Logging.Remote
 
             // The strategy is asked once per event, before buffering. A false result keeps the
             // event out of the log4net buffer, so neither SendBuffer nor the service ever sees it.
-            if ( ! FilterStrategy.ShouldLog(new LoggingEventWrapper(loggingEvent)) )
+            if ( ! FilterStrategy.ShouldLog(new Common.Logging.Log4Net.LoggingEventWrapper(loggingEvent)) )
             {
                 if ( EnableOwnLogging && theLog.IsDebugEnabled )
                     theLog.DebugFormat("[Append] ignoring message: {0}", loggingEvent.RenderedMessage);
@@ -542,7 +542,7 @@ namespace Logging.Remote
             {
                 foreach ( LoggingEvent eachLoggingEvent in events )
                 {
-                    LoggingEventWrapper wrapper = new LoggingEventWrapper(eachLoggingEvent);
+                    Common.Logging.Log4Net.LoggingEventWrapper wrapper = new Common.Logging.Log4Net.LoggingEventWrapper(eachLoggingEvent);
                     // The version is read straight from the static field and the source through
                     // its property. Both are read at conversion time, so each entry carries the
                     // values current when the batch is sent.
@@ -732,7 +732,7 @@ namespace Logging.Remote
             // fails the cast still returns true, leaving a null strategy.
             if ( typeName.StartsWith("Remote.Appender") )
             {
-                theFilterStrategy = Activator.CreateInstance(Type.GetType(typeName.Replace("Remote.Appender", "Common.Logging"))) as ILogFilterStrategy;
+                theFilterStrategy = Activator.CreateInstance(Type.GetType(typeName.Replace("Remote.Appender", "Common.Logging"))) as Common.Logging.ILogFilterStrategy;
                 return true;
             }
 
@@ -1001,7 +1001,7 @@ namespace Logging.Remote
         /// <summary>
         /// Our log filtering mechanism.
         /// </summary>
-        private static ILogFilterStrategy theFilterStrategy;
+        private static Common.Logging.ILogFilterStrategy theFilterStrategy;
 
         /// <summary>
         /// Default threshold for this appender.
