@@ -29,8 +29,7 @@ namespace Common.Framework
             // Convert computedHash to string to save in text file
             foreach (byte singleByte in sha1Provider.Hash)
             {
-                // Bytes below 0x10 give a single digit, so the result length varies.
-                sb.AppendFormat("{0:X1}", singleByte);
+                sb.AppendFormat("{0:X2}", singleByte);
             }
             return sb.ToString();
         }

@@ -78,9 +78,9 @@ namespace Common.Framework
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[GetSettings] called");
 
-            // The merges below write into this collection, so environment and override values
-            // replace file values key by key.
-            var settings = base.GetSettings(section);
+            // The merges below write into a copy, because the section read from the file is
+            // read-only; environment and override values replace file values key by key.
+            var settings = new NameValueCollection(base.GetSettings(section));
             return this.GetSettings(section, settings);
         }
 

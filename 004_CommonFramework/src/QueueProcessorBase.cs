@@ -152,8 +152,10 @@ namespace Common.Framework
                 }
                 finally
                 {
-                    // Cleared whatever happens, so a later Add starts a fresh worker.
+                    // Cleared whatever happens, so a later Add starts a fresh worker, and a worker
+                    // that disposed its own processor leaves its loop.
                     ProcessingThread = null;
+                    ShouldContinueWork = false;
                 }
             }
 

@@ -67,8 +67,9 @@ namespace Common.Framework
 			}
 
 			// The signal resets automatically, so with several waiters one item wakes only one of
-			// them. The retry loops back if another thread took the item first.
-			Signal.WaitForSignal();
+			// them. The retry loops back if another thread took the item first. A failed wait
+			// means the queue was disposed, and no item can arrive any more.
+			if (!Signal.WaitForSignal()) throw new ObjectDisposedException(GetType().Name);
 			// Each empty wake-up adds a stack frame. A long run of lost races deepens the
 			// recursion.
 			return Dequeue();

@@ -1,0 +1,65 @@
+namespace Tests.Framework
+{
+  using System;
+  using System.Threading;
+  using Common.Framework;
+  using Xunit;
+
+  /// <summary>
+  /// Faults that gave wrong results on Common.Framework's jobs.
+  /// </summary>
+  public class FrameworkSlipTests
+  {
+    private class EndSignallingThreadFactory : BackgroundThreadFactory
+    {
+      public readonly ManualResetEvent Ended = new ManualResetEvent(false);
+
+      public override IThread Create(string threadName, ThreadStart methodToCall)
+      {
+        return base.Create(threadName, () => { methodToCall(); Ended.Set(); });
+      }
+    }
+
+    /// <summary>
+    /// F1: a disposed, empty WaitableQueue refuses Dequeue instead of recursing until the stack
+    /// overflows, and a processor disposed from its own worker lets that worker end.
+    /// </summary>
+    [Fact]
+    public void DisposedQueueStopsItsConsumers()
+    {
+      WaitableQueue<string> queue = new WaitableQueue<string>();
+      queue.Enqueue("only");
+      Assert.Equal("only", queue.Dequeue());
+      queue.Dispose();
+      Assert.Throws<ObjectDisposedException>(() => queue.Dequeue());
+
+      EndSignallingThreadFactory factory = new EndSignallingThreadFactory();
+      SimpleQueueProcessor<string> processor = null;
+      processor = new SimpleQueueProcessor<string>("F1-self-dispose", factory, item => processor.Dispose());
+      processor.Add("stop");
+      Assert.True(factory.Ended.WaitOne(5000));
+    }
+
+    /// <summary>F6: across the autumn change the daylight-saving helper counts the elapsed hours once.</summary>
+    [Fact]
+    public void DaylightSavingHelperCountsTheAutumnHourOnce()
+    {
+      string zone = Environment.GetEnvironmentVariable("TZ");
+      Environment.SetEnvironmentVariable("TZ", "America/New_York");
+      TimeZoneInfo.ClearCachedData();
+      try
+      {
+        DateTime evening = new DateTime(2024, 11, 2, 22, 0, 0, DateTimeKind.Local);
+        DateTime morning = new DateTime(2024, 11, 3, 3, 0, 0, DateTimeKind.Local);
+        long passed = new TimeHelperThatTakesDaylightSavingsConsiderationIntoCalculatedMillisecondsPassed()
+          .CalculateMillisecondsPassed(evening, morning);
+        Assert.Equal((long)TimeSpan.FromHours(6).TotalMilliseconds, passed);
+      }
+      finally
+      {
+        Environment.SetEnvironmentVariable("TZ", zone);
+        TimeZoneInfo.ClearCachedData();
+      }
+    }
+  }
+}
