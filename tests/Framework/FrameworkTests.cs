@@ -61,11 +61,15 @@ namespace Tests.Framework
         Assert.True(elapsed.WaitOne(5000));
       }
 
-      CountdownEvent runs = new CountdownEvent(3);
-      JobScheduler scheduler = new JobScheduler("F3", new IntervalScheduleGenerator(false, TimeSpan.FromMilliseconds(50)),
+      // The first run is immediate, the second comes from the schedule.
+      CountdownEvent runs = new CountdownEvent(2);
+      JobScheduler scheduler = new JobScheduler("F3", new IntervalScheduleGenerator(false, TimeSpan.FromMilliseconds(200)),
         new DirectInvocationStrategy(), () => { if (runs.CurrentCount > 0) runs.Signal(); }, true);
       scheduler.Start();
+      Assert.Equal(1, runs.CurrentCount);
       Assert.True(runs.Wait(5000));
+      // Each run reschedules the next after it returns, so the scheduler is disposed between runs.
+      Thread.Sleep(50);
       scheduler.Dispose();
     }
 
