@@ -40,7 +40,7 @@ namespace Markets.Domain
 		/// </summary>
 		private static double GetMidpoint(double bid, double ask)
 		{
-			if (Equals(bid, new decimal(-1)) || Equals(ask, new decimal(-1)))
+			if (bid == -1 || ask == -1)
 				return 0;
 
 			if (bid == 0)

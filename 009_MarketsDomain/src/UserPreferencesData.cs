@@ -39,7 +39,7 @@ namespace Markets.Domain
         }
       }
       if (!found) thePreferences.Add(preferences);
-      Notify(preferences);
+      base.Notify(this);
     }
 
     public virtual IUserPreferences GetPreferenceBasedOnProductCode(TrimmedAndUppercasedString productCode)
