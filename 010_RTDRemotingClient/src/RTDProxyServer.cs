@@ -13,6 +13,7 @@ using Microsoft.Office.Interop.Excel;
 using RTD.Remoting.WellKnown;
 
 using Trace = System.Diagnostics.Trace;
+using ConfigurationSettings = System.Configuration.ConfigurationSettings;
 
 namespace RTD.Remoting.Client {
 	/// <summary>

@@ -154,11 +154,11 @@ namespace RTD.Remoting.Client {
 				// change. Equals on boxed values compares by content, so 5 compared with 5 counts
 				// as unchanged.
 				if (!Equals(currenttopic.Value, value)) {
-					// The value is written outside the lock, so a reader holding Lock can see the
-					// new value before the topic is marked as updated.
-					currenttopic.Value = value;
-
 					using (SynchronizationLock lck = new SynchronizationLock(itsLock)) {
+						// The topic's hash includes its value, so it leaves the set before the value
+						// changes and is added again after, giving one entry per topic.
+						itsUpdatedTopics.Remove(currenttopic);
+						currenttopic.Value = value;
 						itsUpdatedTopics[currenttopic] = 1;
 					} // end using
 				} // end if()

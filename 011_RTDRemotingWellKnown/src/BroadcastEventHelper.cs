@@ -10,7 +10,7 @@ namespace RTD.Remoting.WellKnown
     [Serializable]
     public class BroadcastEventHelper : MarshalByRefObject, IEventHelper
     {
-        private static readonly ILog theLog = LogManager.GetLogger(typeof (BroadcastEventHelper));
+        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof (BroadcastEventHelper));
 
         /// <summary>
         /// Returning null gives the remoted object an infinite lease, so the remoting runtime never

@@ -10,7 +10,7 @@ namespace RTD.Remoting.WellKnown
     [Serializable]
     internal class OptionParameterRTDRequest : RTDRequestWithOnlyProductAndContractCode
     {
-        private static readonly ILog theLog = LogManager.GetLogger(typeof(OptionParameterRTDRequest));
+        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof(OptionParameterRTDRequest));
         private const string itsRequestType = "OptionParameters";
 
         /// <summary>

@@ -8,7 +8,7 @@
  */
 using System;
 using Common.Logging;
-using RTDTopicFactory = RTD.RTDTopicFactory;
+using RTDTopicFactory = RTD.Remoting.WellKnown.RTDTopicFactory;
 
 namespace RTD.Remoting.WellKnown
 {
@@ -100,7 +100,7 @@ namespace RTD.Remoting.WellKnown
         {
             // Uses the shorter topic constructor without product, contract or strike, and does not
             // consult Direction even though it is virtual.
-            var itsTopic = new RTDOutboundTopic(itsTopicId, "OUT", RequestType, itsDataField) { Value = value };
+            var itsTopic = new RTDOutboundTopic(itsTopicId, new[] { "OUT", RequestType, itsDataField }) { Value = value };
             IRTDMessage returnMessage = new SimpleMessage(itsTopic);
             return returnMessage;
         }

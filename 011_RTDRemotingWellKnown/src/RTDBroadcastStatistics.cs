@@ -8,7 +8,7 @@ namespace RTD.Remoting.WellKnown
     /// </summary>
     internal class RTDBroadcastStatistics : IRTDBroadcastStatistics
     {
-        private static readonly ILog theLog = LogManager.GetLogger(typeof (RTDBroadcastStatistics));
+        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof (RTDBroadcastStatistics));
 
         private readonly long itsLastBroadcastAllTime;
         private readonly long itsLastFuturesBroadcastTime;

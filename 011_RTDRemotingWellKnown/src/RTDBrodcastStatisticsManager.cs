@@ -28,7 +28,7 @@ namespace RTD.Remoting.WellKnown
         private long itsStraddlesBroadcastCount;
         private long itsOptionRiskBroadcastCount;
 
-        private static readonly ILog theLog = LogManager.GetLogger(typeof (RTDBrodcastStatisticsManager));
+        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof (RTDBrodcastStatisticsManager));
 
         /// <summary>
         /// Incremental mean: after averages of 10 over 3 samples, a new 20 gives (3*10+20)/4 = 12.

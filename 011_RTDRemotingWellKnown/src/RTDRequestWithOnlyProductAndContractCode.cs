@@ -9,7 +9,7 @@
  */
 using System;
 using Common.Domain;
-using RTDTopicFactory = RTD.RTDTopicFactory;
+using RTDTopicFactory = RTD.Remoting.WellKnown.RTDTopicFactory;
 
 namespace RTD.Remoting.WellKnown
 {
@@ -104,7 +104,7 @@ namespace RTD.Remoting.WellKnown
             {
                 case RTDTopicFactory.Direction.OUT:
                     {
-                        RTDOutboundTopic itsTopic = new RTDOutboundTopic(itsTopicId, "OUT", RequestType, itsProductCode, itsContractCode, itsDataField)
+                        RTDOutboundTopic itsTopic = new RTDOutboundTopic(itsTopicId, new[] { "OUT", RequestType, itsProductCode, itsContractCode, itsDataField })
                                                         {
                                                             Value = value
                                                         };
@@ -115,7 +115,7 @@ namespace RTD.Remoting.WellKnown
                 // class and the "IN" tag.
                 case RTDTopicFactory.Direction.IN:
                     {
-                        RTDInboundTopic itsTopic = new RTDInboundTopic(itsTopicId, "IN", RequestType, itsProductCode, itsContractCode, itsDataField)
+                        RTDInboundTopic itsTopic = new RTDInboundTopic(itsTopicId, new[] { "IN", RequestType, itsProductCode, itsContractCode, itsDataField })
                                                      {
                                                          Value = value
                                                      };

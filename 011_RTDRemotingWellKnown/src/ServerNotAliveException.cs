@@ -8,7 +8,7 @@ namespace RTD.Remoting.WellKnown
     /// </summary>
     public class ServerNotAliveException : Exception
     {
-        private static readonly ILog theLog = LogManager.GetLogger(typeof(ServerNotAliveException));
+        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof(ServerNotAliveException));
 
         public override string Message
         {

@@ -10,7 +10,7 @@ namespace RTD.Remoting.WellKnown
     [Serializable]
     public class SimpleMessage : IRTDMessage
     {
-        private static readonly ILog theLog = LogManager.GetLogger(typeof(SimpleMessage));
+        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof(SimpleMessage));
         private RTDTopicBase itsTopic;
         private bool itsDoRefresh;
 

@@ -8,7 +8,7 @@ namespace RTD.Remoting.WellKnown
     /// </summary>
     public class UnrecognizedDirectionException : Exception
     {
-        private static readonly ILog theLog = LogManager.GetLogger(typeof (UnrecognizedDirectionException));
+        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof (UnrecognizedDirectionException));
 
         private readonly string itsDirection;
 
