@@ -191,7 +191,7 @@ namespace Common.Cryptography
             if (theLog.IsTraceEnabled) theLog.Trace("[Dispose] called");
 
             itsDisposer.Dispose(itsSymmetricAlgorithm);
-            DelegateHelper.SafeRaise<Boolean>(base.Dispose, disposing);
+            DelegateHelper.SafeRaise<Boolean>(new GenericDelegate<Boolean>(base.Dispose), disposing);
         }
 
         protected virtual void Initialize(String secret)

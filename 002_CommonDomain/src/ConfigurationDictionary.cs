@@ -116,7 +116,7 @@ namespace Common.Domain
 			// with a second '=' inside the value are silently skipped.
 			string[] parts = setting.Split('=');
 			if (object.Equals(2, parts.Length))
-				DelegateHelper.SafeRaise<string[]>(InitializeConfigurationSetting, parts);
+				DelegateHelper.SafeRaise<string[]>(new GenericDelegate<string[]>(InitializeConfigurationSetting), parts);
 		}
 		
 		protected virtual void InitializeConfigurationSetting(string[] setting)

@@ -128,6 +128,28 @@ namespace Common.Framework
 		}
 
 		/// <summary>
+		/// Raise a generic event handler and catch and log any exceptions thrown.
+		/// </summary>
+		/// <typeparam name="T"></typeparam>
+		/// <param name="action"></param>
+		/// <param name="argument"></param>
+		public static void SafeRaise<T>(GenericEventHandler<T> action, T argument)
+		{
+			try
+			{
+#pragma warning disable 1591
+				// The plain Raise overloads let exceptions through; the SafeRaise overloads log
+				// them and swallow them.
+				Raise(action, argument);
+			}
+			catch (Exception exception)
+			{
+				theLog.Error(exception, exception);
+			}
+#pragma warning restore 1591
+		}
+
+		/// <summary>
 		/// Raise a generic delegate and catch and log any exceptions thrown.
 		/// </summary>
 		/// <typeparam name="T"></typeparam>
@@ -138,8 +160,6 @@ namespace Common.Framework
 			try
 			{
 #pragma warning disable 1591
-				// The plain Raise overloads let exceptions through; the SafeRaise overloads log
-				// them and swallow them.
 				Raise(action, argument);
 			}
 			catch (Exception exception)
@@ -168,6 +188,26 @@ namespace Common.Framework
 				// On failure the caller gets default(TResult), the same value a null delegate
 				// gives.
 				return default(TResult);
+			}
+#pragma warning restore 1591
+		}
+
+		/// <summary>
+		/// Raise a generic action and catch and log any exceptions thrown.
+		/// </summary>
+		/// <typeparam name="T"></typeparam>
+		/// <param name="action"></param>
+		/// <param name="argument"></param>
+		public static void SafeRaise<T>(Action<T> action, T argument)
+		{
+			try
+			{
+#pragma warning disable 1591
+				Raise(action, argument);
+			}
+			catch (Exception exception)
+			{
+				theLog.Error(exception, exception);
 			}
 #pragma warning restore 1591
 		}

@@ -2,8 +2,9 @@
  * Measures the milliseconds between two times with the base TimeHelper. UTC inputs are converted
  * to local time first, and the result is adjusted around local daylight-saving changes. If the
  * span moves from standard time into daylight time, and the later time falls in the 2 o'clock hour
- * of the same day, the span is measured only up to 2:00. The change back to standard time needs no
- * adjustment, because the base measures on the UTC timeline.
+ * of the same day, the span is measured only up to 2:00. If it moves from daylight time back to
+ * standard time, one hour is added when the later time is at or after 2:00 and the earlier time
+ * lies in the repeated hour, which the base reads as standard time.
  */
 using System;
 using Common.Logging;
@@ -22,7 +23,8 @@ namespace Common.Framework {
       DateTime localOriginalTime = DateTimeKind.Utc.Equals(originalTime.Kind) ? originalTime.ToLocalTime() : originalTime;
       DateTime localMoreRecentTime = DateTimeKind.Utc.Equals(moreRecentTime.Kind) ? moreRecentTime.ToLocalTime() : moreRecentTime;
       bool originalTimeIsDaylightSavings = localOriginalTime.IsDaylightSavingTime();
-      // The later time is tested as it would be one hour on.
+      // The later time is tested as it would be one hour on, and this same flag is reused by the
+      // check for the change back to standard time.
       bool laterTimeIsDaylightSavings = localMoreRecentTime.AddHours(1).IsDaylightSavingTime();
       if( TimeCrossesFromNonDaylightSavingsToDaylightSavings(originalTimeIsDaylightSavings, laterTimeIsDaylightSavings) ) {
         if( ShouldCalculateMillisecondsTo2AM(localOriginalTime, localMoreRecentTime) ) {
@@ -30,7 +32,21 @@ namespace Common.Framework {
           return base.CalculateMillisecondsPassed(localOriginalTime, new DateTime(localMoreRecentTime.Year, localMoreRecentTime.Month, localMoreRecentTime.Day, 2, 0, 0));
         }
       }
+      // For the change back to standard time, the earlier time is tested as it was one hour
+      // before.
+      originalTimeIsDaylightSavings = localOriginalTime.AddHours(-1).IsDaylightSavingTime();
+      if( TimeCrossesFromDaylightSavingsToNonDaylightSavings(originalTimeIsDaylightSavings, laterTimeIsDaylightSavings) ) {
+        if( localMoreRecentTime.Hour >= 2 ) {
+          // Example: from 01:30 to 03:00 gives the base result plus 3,600,000. An earlier time
+          // outside the repeated hour gets no extra hour.
+          if( ShouldAddHourToMillsecondsPassed(localOriginalTime) ) return base.CalculateMillisecondsPassed(localOriginalTime, localMoreRecentTime) + MillisecondsInOneHour;
+        }
+      }
       return base.CalculateMillisecondsPassed(localOriginalTime, localMoreRecentTime);
+    }
+
+    private bool ShouldAddHourToMillsecondsPassed(DateTime localOriginalTime) {
+      return TimeZoneInfo.Local.IsAmbiguousTime(localOriginalTime);
     }
 
     private bool ShouldCalculateMillisecondsTo2AM(DateTime localOriginalTime, DateTime localLaterTime) {
@@ -42,10 +58,17 @@ namespace Common.Framework {
     }
 
     #region TimeCrossesDaylightSavingsComparison
+    private bool TimeCrossesFromDaylightSavingsToNonDaylightSavings(bool originalDayIsDaylightSavings, bool laterDayIsDaylightSavings) {
+      return originalDayIsDaylightSavings && !laterDayIsDaylightSavings;
+    }
     private bool TimeCrossesFromNonDaylightSavingsToDaylightSavings(bool originalDayIsDaylightSavings, bool laterDayIsDaylightSavings) {
       return !originalDayIsDaylightSavings && laterDayIsDaylightSavings;
     }
     #endregion TimeCrossesDaylightSavingsComparison
+    /// <summary>
+    /// 60 minutes × 60 seconds × 1000 ms.
+    /// </summary>
+    private const long MillisecondsInOneHour = 3600000;
     private static ILog theLog = new LoggerManager().GetLogger(typeof(TimeHelperThatTakesDaylightSavingsConsiderationIntoCalculatedMillisecondsPassed));
   }
 }

@@ -40,7 +40,7 @@ namespace Tests.Framework
       Assert.True(factory.Ended.WaitOne(5000));
     }
 
-    /// <summary>F6: across the autumn change the daylight-saving helper counts the elapsed hours once.</summary>
+    /// <summary>F6: across the autumn change the daylight-saving helper counts the elapsed hours once, and adds the hour only to a time in the repeated hour.</summary>
     [Fact]
     public void DaylightSavingHelperCountsTheAutumnHourOnce()
     {
@@ -49,11 +49,13 @@ namespace Tests.Framework
       TimeZoneInfo.ClearCachedData();
       try
       {
+        TimeHelper helper = new TimeHelperThatTakesDaylightSavingsConsiderationIntoCalculatedMillisecondsPassed();
         DateTime evening = new DateTime(2024, 11, 2, 22, 0, 0, DateTimeKind.Local);
+        DateTime repeatedHour = new DateTime(2024, 11, 3, 1, 30, 0, DateTimeKind.Local);
         DateTime morning = new DateTime(2024, 11, 3, 3, 0, 0, DateTimeKind.Local);
-        long passed = new TimeHelperThatTakesDaylightSavingsConsiderationIntoCalculatedMillisecondsPassed()
-          .CalculateMillisecondsPassed(evening, morning);
-        Assert.Equal((long)TimeSpan.FromHours(6).TotalMilliseconds, passed);
+        Assert.Equal((long)TimeSpan.FromHours(6).TotalMilliseconds, helper.CalculateMillisecondsPassed(evening, morning));
+        // The base reads 01:30 as standard time (5,400,000); the first 01:30 was an hour earlier.
+        Assert.Equal(9000000L, helper.CalculateMillisecondsPassed(repeatedHour, morning));
       }
       finally
       {

@@ -169,7 +169,7 @@ namespace Tests.Framework
       Assert.Equal(3, attempts);
 
       bool raised = false;
-      DelegateHelper.SafeRaise<bool>(value => { raised = value; throw new InvalidOperationException(); }, true);
+      DelegateHelper.SafeRaise<bool>(new Action<bool>(value => { raised = value; throw new InvalidOperationException(); }), true);
       Assert.True(raised);
     }
 
