@@ -29,12 +29,16 @@ namespace Common.Cryptography
 
             // Remember: Cannot declare a using without creating the using on the same line
             // which is why we see nested using's in a lot of .NET code
+            using (aTransform)
             using (MemoryStream memoryStream = new MemoryStream(memoryBytes))
             {
                 using (CryptoStream cryptoStream = new CryptoStream(memoryStream, aTransform, CryptoStreamMode.Read))
                 {
                     // Read the data back
-                    Int32 bytesRead = cryptoStream.Read(decryptedText, 0, decryptedText.Length);
+                    Int32 bytesRead = 0;
+                    Int32 chunkRead;
+                    while (bytesRead < decryptedText.Length && (chunkRead = cryptoStream.Read(decryptedText, bytesRead, decryptedText.Length - bytesRead)) > 0)
+                        bytesRead += chunkRead;
 
                     // Return the text back
                     return Encoding.UTF8.GetString(decryptedText, 0, bytesRead);
@@ -54,6 +58,7 @@ namespace Common.Cryptography
 
             // Remember: Cannot declare a using without creating the using on the same line
             // which is why we see nested using's in a lot of .NET code
+            using(aTransform)
             using(MemoryStream memoryStream = new MemoryStream())
             {
                 using(CryptoStream cryptoStream = new CryptoStream(memoryStream, aTransform, CryptoStreamMode.Write))

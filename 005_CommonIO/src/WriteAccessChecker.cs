@@ -82,9 +82,11 @@ namespace Common.IO
 
             Byte[] contentsofFile = new Byte[fileSizeInBytes];
 
-            // A single Read is assumed to fill the whole buffer, sized from the length at open
-            // time.
-            fs.Read(contentsofFile, 0, contentsofFile.Length);
+            // Reads until the buffer, sized from the length at open time, is full.
+            Int32 bytesRead = 0;
+            Int32 chunkRead;
+            while (bytesRead < contentsofFile.Length && (chunkRead = fs.Read(contentsofFile, bytesRead, contentsofFile.Length - bytesRead)) > 0)
+               bytesRead += chunkRead;
 
             return contentsofFile;
          }
