@@ -20,7 +20,8 @@ namespace Common.Domain
         public ApplicationInformation(IApplicationInformationRepository repository)
         {
             if(theLog.IsTraceEnabled)theLog.Trace("[ApplicationInformation] called");
-            itsInformation =new ConfigurationDictionary(repository.GetStream().Source);
+            using (var stream = repository.GetStream())
+                itsInformation =new ConfigurationDictionary(stream.Source);
         } 
         #endregion
 
