@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Common.Domain
 {
@@ -6,9 +7,9 @@ namespace Common.Domain
     {
         public virtual int GetDecimalPlaceCount(decimal number)
         {
-            // Relies on the current culture using '.' as the decimal separator; with ',' the count
-            // is always 0. Trailing zeros count, so 1.50m gives 2.
-            string valueAsString = number.ToString();
+            // Formats with the invariant culture so '.' is always the decimal separator.
+            // Trailing zeros count, so 1.50m gives 2.
+            string valueAsString = number.ToString(CultureInfo.InvariantCulture);
             int decimalPointLocation = valueAsString.IndexOf('.');
 
             if (decimalPointLocation < 0) return 0;
