@@ -110,11 +110,11 @@ namespace Common.Domain
 
         public override int GetHashCode()
         {
-            // Throws NullReferenceException if the first or last name is null, even though
-            // equality tolerates nulls. Multiplying by 29 makes the order of the parts matter.
-            int hashCode = FirstName.GetHashCode();
+            // A null first or last name hashes as 0, matching equality's tolerance of nulls.
+            // Multiplying by 29 makes the order of the parts matter.
+            int hashCode = FirstName == null ? 0 : FirstName.GetHashCode();
             hashCode = 29 * hashCode + MiddleName.GetHashCode();
-            hashCode = 29 * hashCode + LastName.GetHashCode();
+            hashCode = 29 * hashCode + (LastName == null ? 0 : LastName.GetHashCode());
 
             return hashCode;
         }

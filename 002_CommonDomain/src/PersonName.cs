@@ -105,7 +105,7 @@ namespace Common.Domain
 
         public override int GetHashCode()
         {
-            return itsName.GetHashCode() + (29 * DisplayName.GetHashCode());
+            return itsName.GetHashCode() + (29 * (ReferenceEquals(DisplayName, null) ? 0 : DisplayName.GetHashCode()));
         }
         #endregion
 
