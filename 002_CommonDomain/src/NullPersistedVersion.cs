@@ -17,7 +17,7 @@ namespace Common.Domain
 		public static bool IsNull(IPersistedVersion version)
 		{
 			if (object.ReferenceEquals(version, null))
-				return false;
+				return true;
 
 			return version.Value.Equals(-1);
 		}
