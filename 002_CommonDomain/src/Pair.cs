@@ -52,7 +52,7 @@ namespace Common.Domain
 
 		public override int GetHashCode()
 		{
-			return itsFirst.GetHashCode() * 397 ^ itsSecond.GetHashCode();
+			return ( ReferenceEquals( itsFirst, null ) ? 0 : itsFirst.GetHashCode() ) * 397 ^ ( ReferenceEquals( itsSecond, null ) ? 0 : itsSecond.GetHashCode() );
 		}
 
 		public override string ToString()
