@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using Common.Logging;
 
@@ -94,7 +95,7 @@ namespace Common.Domain
 
 			// "F2" rounds to two places before the check, so a tiny fraction such as 5.001 still
 			// counts as whole.
-			return nonFractionalPrice.Value.ToString("F2").Replace(".00", string.Empty).Replace("-", string.Empty);
+			return nonFractionalPrice.Value.ToString("F2", CultureInfo.InvariantCulture).Replace(".00", string.Empty).Replace("-", string.Empty);
 		}
 
 		private bool NonFractionalPriceContainsDecimalPoint(string nonFractionalPriceString)
@@ -126,7 +127,7 @@ namespace Common.Domain
 
 				// For 118157 with 32 the numerator is 57, which exceeds 32, so this throws; a
 				// numerator equal to the denominator adds one whole unit.
-				if (denominator < valueToDivideInto) throw new ArgumentException("The denominator passed to the constructor must be greater than the rightmost digits it is going to divide into. For example, if 32 is passed as the denominator with a nonFractionalPrice of 118157, 57 will be used as the fractional portion, which means the denominator must be greater than 57.");
+				if (denominator < Math.Abs(valueToDivideInto)) throw new ArgumentException("The denominator passed to the constructor must be greater than the rightmost digits it is going to divide into. For example, if 32 is passed as the denominator with a nonFractionalPrice of 118157, 57 will be used as the fractional portion, which means the denominator must be greater than 57.");
 				itsValue = valueToDivideIntoLengthAndLeft + (valueToDivideInto / denominator);
 			}
 
