@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using Common.Logging;
 
@@ -101,7 +102,7 @@ namespace Common.Domain
 		{
 			if (theLog.IsTraceEnabled) theLog.Trace("[GetNonFractionalPriceString] called");
 
-			return nonFractionalPrice.Value.ToString("F2").Replace(".00", string.Empty).Replace("-", string.Empty);
+			return nonFractionalPrice.Value.ToString("F2", CultureInfo.InvariantCulture).Replace(".00", string.Empty).Replace("-", string.Empty);
 		}
 
 		private bool NonFractionalPriceContainsDecimalPoint(string nonFractionalPriceString)
@@ -137,7 +138,7 @@ namespace Common.Domain
 				decimal fractionalComponent = CalculateFullFractionalComponent(denominatorLength, valueToDivideInto);
 				// Throws when the decoded numerator exceeds the denominator; a numerator equal to
 				// the denominator is accepted and adds a whole unit.
-				if (denominator < fractionalComponent) throw new ArgumentException("The denominator passed to the constructor must be greater than the rightmost digits it is going to divide into. For example, if 32 is passed as the denominator with a nonFractionalPrice of 118157, 15.75 will be used as the fractional portion, which means the denominator must be greater than 15.75.");
+				if (denominator < Math.Abs(fractionalComponent)) throw new ArgumentException("The denominator passed to the constructor must be greater than the rightmost digits it is going to divide into. For example, if 32 is passed as the denominator with a nonFractionalPrice of 118157, 15.75 will be used as the fractional portion, which means the denominator must be greater than 15.75.");
 				itsValue = valueToDivideIntoLengthAndLeft + (fractionalComponent / denominator);
 			}
 
