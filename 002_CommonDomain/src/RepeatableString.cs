@@ -25,7 +25,7 @@ namespace Common.Domain
         {
             if ( log.IsTraceEnabled ) log.Trace ( "[RepeatString] called" );
 
-            var theBuilder = new StringBuilder ( value );
+            var theBuilder = new StringBuilder ();
 
             for ( var theIndex = 0; theIndex < count; theIndex++ )
                 theBuilder.Append ( value );
