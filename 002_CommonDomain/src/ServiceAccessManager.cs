@@ -48,7 +48,7 @@ namespace Common.Domain
             {
                 if ( theLog.IsTraceEnabled ) theLog.Trace ( "[PersonalizedServiceAccessLimitDictionary] called" );
                 if ( ReferenceEquals ( null, itsPersonalizedServiceAccessLimitDictionary ) )
-                    itsPersonalizedServiceAccessLimitDictionary = new ThreadSafeDictionary < IUID, ServiceAccessValidator > ();
+                    System.Threading.Interlocked.CompareExchange ( ref itsPersonalizedServiceAccessLimitDictionary, new ThreadSafeDictionary < IUID, ServiceAccessValidator > (), null );
                 return itsPersonalizedServiceAccessLimitDictionary;
             }
         }
