@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
 using Common.Framework;
 using Common.Logging;
 
@@ -46,6 +47,8 @@ namespace Common.Domain
 		{
 			if (theLog.IsTraceEnabled) theLog.Trace("[IsAccessPermitted] called");
 
+			lock (itsAccessLock)
+			{
 			// if the user is not present in the list, this means they have never requested any services, so we permit the request
 			if (AccessTable.ContainsKey(username) == false)
 			{
@@ -73,6 +76,7 @@ namespace Common.Domain
 					return true;
 				}
 			}
+			}
 		}
 
 		#endregion
@@ -98,7 +102,7 @@ namespace Common.Domain
 			{
 				if (theLog.IsTraceEnabled) theLog.Trace("[AccessTable] called");
 			    if (object.ReferenceEquals(itsAccessTable, null))
-					itsAccessTable = new ConcurrentDictionary<IUID, DateTime>();
+					Interlocked.CompareExchange<IDictionary<IUID, DateTime>>(ref itsAccessTable, new ConcurrentDictionary<IUID, DateTime>(), null);
 				return itsAccessTable;
 			}
 		}
@@ -106,6 +110,7 @@ namespace Common.Domain
 
 		#region Data Members
 		private IDictionary<IUID, DateTime> itsAccessTable;
+		private readonly object itsAccessLock = new object();
 		private ZeroOrGreaterInteger itsAccessLimitInSeconds;
 		private ITimeHelper itsTimeHelper;
 		#endregion
