@@ -161,7 +161,7 @@ namespace Common.Domain
         /// <returns></returns>
         public virtual int CompareTo( IVersion other )
         {
-            return this.Value.CompareTo( other.Value );
+            return object.ReferenceEquals( other, null ) ? 1 : this.Value.CompareTo( other.Value );
         }
         #endregion
 
