@@ -21,7 +21,7 @@ namespace Common.Domain
 		//--------------------------------------------------------------
 		static ToUInt32FromStringConversionStrategy()
 		{
-			theLog = new LoggerManager().GetLogger( typeof( ToInt32FromStringConversionStrategy ) );
+			theLog = new LoggerManager().GetLogger( typeof( ToUInt32FromStringConversionStrategy ) );
 		}
 		//--------------------------------------------------------------
     }
