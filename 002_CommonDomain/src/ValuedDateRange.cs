@@ -45,8 +45,8 @@ namespace Common.Domain
         #region Protected
         protected virtual decimal TotalDays
         {
-            // Zero when start equals end, which makes the slope calculations below throw
-            // DivideByZeroException.
+            // Zero when start equals end, in which case the slope calculations below use a
+            // slope of zero.
             get { return (decimal)((To.Value - From.Value).TotalDays); }
         }
         #endregion
@@ -62,7 +62,8 @@ namespace Common.Domain
         public virtual decimal GetAdustedLinearProjectedValue(DateTime expirationDate, decimal existingValue, decimal adjustment)
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[GetAdustedLinearProjectedValue] called");
-            decimal slope = ChangeDelta / TotalDays;
+            decimal totalDays = TotalDays;
+            decimal slope = totalDays == 0 ? 0 : ChangeDelta / totalDays;
             // Dates outside the range extrapolate along the same line.
             decimal daysFromStart = (decimal)((expirationDate - From.Value).TotalDays);
             decimal priceChangeAtStart = PriceChangeAtStart;
@@ -82,7 +83,8 @@ namespace Common.Domain
             if (theLog.IsTraceEnabled) theLog.Trace("[GetProjectedValue] called");
             // For example, a start of 0, an end of 10 over 10 days, and an asOfDate 3 days after
             // From give 1 * 3 + 0 = 3.
-            decimal slope = ChangeDelta / TotalDays;
+            decimal totalDays = TotalDays;
+            decimal slope = totalDays == 0 ? 0 : ChangeDelta / totalDays;
             decimal daysFromStart = (decimal)((asOfDate - From.Value).TotalDays);
             decimal priceChangeAtStart = PriceChangeAtStart;
             return (slope * daysFromStart) + priceChangeAtStart;
