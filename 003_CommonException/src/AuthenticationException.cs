@@ -40,7 +40,10 @@ namespace Common.Exception
         }
 
         public AuthenticationException(SerializationInfo info, StreamingContext context) : 
-            base(info, context) {}
+            base(info, context)
+        {
+            itsSubject = info.GetString("Subject");
+        }
 		#endregion
 
 		#region Properties
@@ -57,6 +60,12 @@ namespace Common.Exception
             // For subject "S" the text starts with "Subject: S; ", followed by the standard
             // exception text with its type, message and stack trace.
             return string.Format("Subject: {0}; {1}", Subject, base.ToString());
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("Subject", itsSubject);
         }
 
 
