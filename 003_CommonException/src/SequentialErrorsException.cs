@@ -16,6 +16,8 @@ namespace Common.Exception
 
         public SequentialErrorsException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            errors = (IList<System.Exception>)info.GetValue("SequentialErrors", typeof(List<System.Exception>));
+            message = info.GetString("SequentialMessage");
         }
 
         public SequentialErrorsException(IList<System.Exception> errors)
@@ -67,6 +69,13 @@ namespace Common.Exception
             foreach (var ex in errors)
                 sb.AppendFormat("{0}{1}{1}", ex, Environment.NewLine);
             return sb.ToString();
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("SequentialErrors", new List<System.Exception>(errors));
+            info.AddValue("SequentialMessage", message);
         }
 
         #endregion Public Methods
