@@ -13,7 +13,7 @@ namespace Common.Exception
     {
         public ServiceAccessLimitException(SerializationInfo info, StreamingContext context) : base(info, context) {}
 
-        public ServiceAccessLimitException(string message, System.Exception innerException) {}
+        public ServiceAccessLimitException(string message, System.Exception innerException) : base(new BusinessError(message), innerException) {}
 
         public ServiceAccessLimitException(BusinessError error) : base(error) {}
     }
