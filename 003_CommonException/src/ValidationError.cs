@@ -7,6 +7,7 @@ using Common.Exception;
 
 namespace Common.Exception
 {
+    [Serializable]
     public class ValidationError
     {
         #region Constructors

@@ -42,7 +42,16 @@ namespace Common.Exception
         }
 
         public ValidationException(SerializationInfo info, StreamingContext context)
-            : base(info, context) {}
+            : base(info, context)
+        {
+            itsErrorCollection = (ValidationErrorCollection)info.GetValue("ErrorCollection", typeof(ValidationErrorCollection));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ErrorCollection", itsErrorCollection, typeof(ValidationErrorCollection));
+        }
 
         #endregion
 
