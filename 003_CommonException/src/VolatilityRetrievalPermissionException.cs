@@ -7,6 +7,7 @@ using System.Runtime.Serialization;
 
 namespace Common.Exception
 {
+    [Serializable]
     public class VolatilityRetrievalPermissionException : BusinessException
     {
         public VolatilityRetrievalPermissionException(SerializationInfo info, StreamingContext context)
