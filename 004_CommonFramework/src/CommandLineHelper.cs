@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Security.Permissions;
+using System.Text.RegularExpressions;
 
 using Common.Logging;
 
@@ -22,10 +23,11 @@ namespace Common.Framework
         public static string Escape(string argument)
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[Escape] called");
-            // Only double quotes are escaped, each becoming a backslash followed by a quote; for
-            // example a"b becomes a\"b. Backslashes are left as they are, and a null argument
-            // throws before anything is logged.
-            string result = argument.Replace("\"", "\\\"");
+            // Double quotes are escaped, each becoming a backslash followed by a quote; for
+            // example a"b becomes a\"b. Backslashes right before a quote are doubled, so a\"b
+            // becomes a\\\"b; other backslashes are left as they are. A null argument throws
+            // before anything is logged.
+            string result = Regex.Replace(argument, @"(\\*)""", @"$1$1\""");
             if (theLog.IsDebugEnabled) theLog.DebugFormat("[Escape] Original: {0}; Escaped: {1}",
                 argument, result);
             return result;
