@@ -372,7 +372,7 @@ namespace Common.Framework {
 			// overflow wraps in the default unchecked context. Example: with int items 1 and 2, 1
 			// * 397 = 397 and 397 XOR 2 = 399. A ReadWritePair's hash changes when its items
 			// change, so it must not be changed while it is a key in a hash-based collection.
-			return (itsFirst.GetHashCode() * 397) ^ itsSecond.GetHashCode();
+			return ((object.ReferenceEquals(itsFirst, null) ? 0 : itsFirst.GetHashCode()) * 397) ^ (object.ReferenceEquals(itsSecond, null) ? 0 : itsSecond.GetHashCode());
 		}
 		
 		public override string ToString () {
@@ -726,11 +726,40 @@ namespace Common.Framework {
 		}
 		
 		public virtual IMessageCtrl  AsyncProcessMessage(IMessage msg, IMessageSink replySink) {
-			// Wraps the caller's reply sink in another instance of this class. The asynchronous
-			// reply then passes through SyncProcessMessage on its way back and gets the same
-			// rewrite as a synchronous call.
-			IMessageSink wrappedReplySink = new SerializationExceptionHandlingSink(replySink);
+			// Wraps the caller's reply sink in a reply sink that inspects the asynchronous reply
+			// on its way back and gives it the same rewrite as a synchronous call before passing
+			// it on.
+			IMessageSink wrappedReplySink = new ReplySink(replySink, msg as IMethodCallMessage);
 			return NextSink.AsyncProcessMessage(msg, wrappedReplySink);
+		}
+		
+		private class ReplySink : IMessageSink {
+			private IMessageSink itsReplySink;
+			private IMethodCallMessage itsCallMessage;
+			
+			public ReplySink(IMessageSink replySink, IMethodCallMessage callMessage) {
+				itsReplySink = replySink;
+				itsCallMessage = callMessage;
+			}
+			
+			public IMessageSink NextSink {
+				get { return itsReplySink; }
+			}
+			
+			public IMessage SyncProcessMessage(IMessage msg) {
+				var methodResponse = msg as MethodResponse;
+				
+				if (!object.ReferenceEquals(methodResponse, null) && methodResponse.Exception is SerializationException) {
+					theLog.Error("Handled a serialization exception with the following details:", methodResponse.Exception);
+					msg = new ReturnMessage(new NeedToUpdateApplicationSerializationException("An error occurred while sending the data associated with your action. This error likely occurred because you have not updated the application.  Your action was cancelled as a result.  Please update the application to the latest version."), itsCallMessage);
+				}
+				
+				return itsReplySink.SyncProcessMessage(msg);
+			}
+			
+			public IMessageCtrl AsyncProcessMessage(IMessage msg, IMessageSink replySink) {
+				return itsReplySink.AsyncProcessMessage(msg, replySink);
+			}
 		}
 	}
 	
