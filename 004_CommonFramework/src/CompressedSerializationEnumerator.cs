@@ -19,9 +19,9 @@ namespace Common.Framework
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[CompressedSerializationEnumerator] called");
             itsEnumerator = enumerable.GetEnumerator();
-            // Clears Current and resets the source, so Current is default(T) before the first
+            // Clears Current, so Current is default(T) before the first
             // MoveNext.
-            Reset();
+            itsCurrent = default(T);
         }
 
         public T Current
@@ -49,6 +49,7 @@ namespace Common.Framework
         protected override void DisposeManagedResources()
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[DisposeManagedResources] called");
+            itsEnumerator.Dispose();
         }
 
         object System.Collections.IEnumerator.Current
