@@ -28,11 +28,17 @@ namespace Common.Framework
             // values are then taken as they are instead of being checked against expressions.
             columnExpressionSwitcher.DisableExpressions();
 
-            MergeTo.Merge(MergeFrom);
-            columnExpressionSwitcher.EnableExpressions();
-            // Ends the BeginLoadData above, which turned off notifications, index upkeep and
-            // constraints for the merge.
-            MergeTo.EndLoadData();
+            try
+            {
+                MergeTo.Merge(MergeFrom);
+            }
+            finally
+            {
+                columnExpressionSwitcher.EnableExpressions();
+                // Ends the BeginLoadData above, which turned off notifications, index upkeep and
+                // constraints for the merge, also when the merge throws.
+                MergeTo.EndLoadData();
+            }
         }
     }
 }

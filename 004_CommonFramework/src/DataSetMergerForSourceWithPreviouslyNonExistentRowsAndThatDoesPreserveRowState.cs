@@ -25,11 +25,17 @@ namespace Common.Framework
             ColumnExpressionSwitcher switcher = new ColumnExpressionSwitcher(MergeTo);
             switcher.DisableExpressions();
 
-            MergeTo.Merge(MergeFrom);
-
-            // Expressions are switched back on before EndLoadData, so the reload sees them.
-            switcher.EnableExpressions();
-            MergeTo.EndLoadData();
+            try
+            {
+                MergeTo.Merge(MergeFrom);
+            }
+            finally
+            {
+                // Expressions are switched back on before EndLoadData, so the reload sees them,
+                // also when the merge throws.
+                switcher.EnableExpressions();
+                MergeTo.EndLoadData();
+            }
         }
     }
 }

@@ -62,17 +62,23 @@ namespace Common.Framework
 			// the two brackets nest.
 			columnExpressionSwitcher.DisableExpressions();
 
-			foreach (System.Data.DataTable table in MergeFrom.DataSet.Tables)
+			try
 			{
-				// Each table kept is wrapped in DataTableImp and merged separately, in the
-				// source's table order.
-				if (!itsTablesToExclude.Contains(table.TableName.ToUpper().Trim()))
-					MergeTo.Merge(new DataTableImp(table));
+				foreach (System.Data.DataTable table in MergeFrom.DataSet.Tables)
+				{
+					// Each table kept is wrapped in DataTableImp and merged separately, in the
+					// source's table order.
+					if (!itsTablesToExclude.Contains(table.TableName.ToUpper().Trim()))
+						MergeTo.Merge(new DataTableImp(table));
+				}
 			}
+			finally
+			{
+				// Also when a merge throws, the two brackets are closed.
+				columnExpressionSwitcher.EnableExpressions();
 
-			columnExpressionSwitcher.EnableExpressions();
-
-			MergeTo.EndLoadData();			
+				MergeTo.EndLoadData();
+			}
 		}
 
 		#endregion

@@ -48,8 +48,14 @@ namespace Common.Framework
 
             ColumnExpressionSwitcher switcher = DoPreMerge(MergeTo);
 
-            MergeTo.Merge(MergeFrom);
-            DoPostMerge(MergeTo, switcher);
+            try
+            {
+                MergeTo.Merge(MergeFrom);
+            }
+            finally
+            {
+                DoPostMerge(MergeTo, switcher);
+            }
         }
     }
 }

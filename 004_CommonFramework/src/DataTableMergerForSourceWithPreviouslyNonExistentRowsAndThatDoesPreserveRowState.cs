@@ -25,14 +25,23 @@ namespace Common.Framework
 			if (theLog.IsTraceEnabled) theLog.Trace("[Merge] called");
 
 			// Loading mode and expression disabling must be in place before any table is merged,
-			// and they are undone only in DoPostMerge.
+			// and they are undone in DoPostMerge, or in the catch below when a merge fails.
 			ColumnExpressionSwitcher switcher = DoPreMerge(MergeTo, MergeFrom);
 
 			// merge all tables
-			foreach (var table in MergeFrom) MergeTo.Merge(table);
+			try
+			{
+				foreach (var table in MergeFrom) MergeTo.Merge(table);
+			}
+			catch
+			{
+				switcher.EnableExpressions();
+				MergeTo.EndLoadData();
+				throw;
+			}
 
-			// Runs only when every merge succeeds; an exception above leaves expressions disabled
-			// and the data set in loading mode.
+			// Runs only when every merge succeeds; on an exception above, expressions are re-enabled
+			// and loading mode is ended before the exception is rethrown.
 			DoPostMerge(MergeTo, switcher);
 		}
 
