@@ -148,32 +148,32 @@ namespace Common.Framework
 
 		public virtual DateTimeWrapper AddSeconds(double seconds)
 		{
-			return new DateTimeWrapper(Utc.AddSeconds(seconds));
+			return new DateTimeWrapper(Utc.AddSeconds(seconds).AddMinutes(-Offset));
 		}
 
 		public virtual DateTimeWrapper AddMinutes(double minutes)
 		{
-			return new DateTimeWrapper(Utc.AddMinutes(minutes));
+			return new DateTimeWrapper(Utc.AddMinutes(minutes).AddMinutes(-Offset));
 		}
 
 		public virtual DateTimeWrapper AddHours(double hours)
 		{
-			return new DateTimeWrapper(Utc.AddHours(hours));
+			return new DateTimeWrapper(Utc.AddHours(hours).AddMinutes(-Offset));
 		}
 
 		public virtual DateTimeWrapper AddDays(double days)
 		{
-			return new DateTimeWrapper(Utc.AddDays(days));
+			return new DateTimeWrapper(Utc.AddDays(days).AddMinutes(-Offset));
 		}
 
 		public virtual DateTimeWrapper AddMonths(int months)
 		{
-			return new DateTimeWrapper(Utc.AddMonths(months));
+			return new DateTimeWrapper(Utc.AddMonths(months).AddMinutes(-Offset));
 		}
 
 		public virtual DateTimeWrapper AddYears(int years)
 		{
-			return new DateTimeWrapper(Utc.AddYears(years));
+			return new DateTimeWrapper(Utc.AddYears(years).AddMinutes(-Offset));
 		}
 
 		/// <summary>
