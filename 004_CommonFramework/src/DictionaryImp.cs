@@ -3,8 +3,8 @@
  * the exceptions from failed lookups, adds and removals with ones whose message names the key or
  * pair and lists the whole content through ToString, keeping the original as the inner exception.
  * The wrapped dictionary is either a new Dictionary or the caller's own object, which is used
- * directly rather than copied. Equality compares entries pair by pair in enumeration order, while
- * hashing and most other members simply defer to the wrapped object.
+ * directly rather than copied. Equality and hashing both work on the entries pair by pair in
+ * enumeration order, while most other members simply defer to the wrapped object.
  */
 using System;
 using System.Collections;
@@ -289,8 +289,14 @@ namespace Common.Framework
 		public override int GetHashCode()
 		{
 			if (theLog.IsTraceEnabled) theLog.Trace("[GetHashCode] called");
-			// Wrappers around the same inner object get the same hash.
-			return itsDictionary.GetHashCode();
+			// Built from the pairs in enumeration order, matching Equals.
+			int hash = Count;
+			foreach (KeyValuePair<TKey, TValue> pair in this)
+			{
+				hash = unchecked(hash * 31 + EqualityComparer<TKey>.Default.GetHashCode(pair.Key));
+				hash = unchecked(hash * 31 + EqualityComparer<TValue>.Default.GetHashCode(pair.Value));
+			}
+			return hash;
 		}
 
 		/// <summary>
