@@ -8,6 +8,8 @@ namespace Common.Framework
     {
         private static ILog theLog = new LoggerManager().GetLogger(typeof(DisposableBase));
         private Disposer itsDisposer = new Disposer();
+        [NonSerialized]
+        private bool itsIsDisposed;
 
         /// <summary>
         /// Public dispose entry point. Managed and unmanaged cleanup both run here.
@@ -15,6 +17,8 @@ namespace Common.Framework
         public void Dispose()
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[Dispose()] called");
+            if (itsIsDisposed) return;
+            itsIsDisposed = true;
             Dispose(true);
             // Cleanup has already run, so a finalizer run would only repeat it.
             GC.SuppressFinalize(this);
