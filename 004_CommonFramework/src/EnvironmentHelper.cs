@@ -77,8 +77,8 @@ namespace Common.Framework
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[GetProgramFiles] called");
             // A 32-bit process on 64-bit Windows reads ProgramW6432; a 64-bit process reads
-            // ProgramFiles(x86); a 32-bit system reads ProgramFiles.
-            string variableName = Is64BitProcessor ? Is32On64 ? "ProgramW6432" : "ProgramFiles(x86)" : "ProgramFiles";
+            // ProgramFiles; a 32-bit system reads ProgramFiles.
+            string variableName = Is64BitProcessor ? Is32On64 ? "ProgramW6432" : "ProgramFiles" : "ProgramFiles";
             return Environment.GetEnvironmentVariable(variableName);
         }
 
