@@ -128,10 +128,11 @@ namespace Common.Framework
             T[] result = GetDataFromStorage(count);
             // When everything is taken, both indexes go back to zero so the array is reused from
             // the start; Count is still the old value here.
-            itsFront = result.Length.Equals(Count) ? 0 : itsFront + result.Length;
+            bool takesAll = result.Length.Equals(Count);
+            itsFront = takesAll ? 0 : itsFront + result.Length;
             // Otherwise the front only moves forward, and the space before it is reclaimed only by
             // a resize.
-            itsBack = itsFront.Equals(0) ? 0 : itsBack;
+            itsBack = takesAll ? 0 : itsBack;
             return result;
         }
 
