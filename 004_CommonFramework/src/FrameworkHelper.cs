@@ -80,7 +80,9 @@ namespace Common.Framework
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[GetFrameworkKey] called");
             
-            List<string> subKeyNames = new List<string>(frameworks.GetKey(frameworkName).GetSubKeyNames());
+            List<string> subKeyNames;
+            using (IRegistryKey versionKey = frameworks.GetKey(frameworkName))
+                subKeyNames = new List<string>(versionKey.GetSubKeyNames());
             if (subKeyNames.Contains("Full"))
                 return frameworks.GetKey(frameworkName + @"\Full");
             else if (subKeyNames.Contains("Client"))
@@ -130,6 +132,7 @@ namespace Common.Framework
                     highestVersion = keyVersion;
                 }
 
+                if (!ReferenceEquals(framework, null)) framework.Dispose();
                 framework = GetFrameworkKey(frameworks, frameworkKey);
 
             }
@@ -156,6 +159,7 @@ namespace Common.Framework
                     highestVersion = keyVersion;
                 }
 
+                if (!ReferenceEquals(framework, null)) framework.Dispose();
                 framework = GetFrameworkKey(frameworks, frameworkKey);
 
             }
