@@ -35,8 +35,7 @@ namespace Common.Framework
 		/// </summary>
 		public virtual Version MostRecentFramework
 		{
-			// The getter caches a result, and GetMostRecentFramework also writes this same field
-			// directly.
+			// The getter caches the result of GetMostRecentFramework in this field.
 			get { return LazyFactory.Get(ref theMostRecentFramework, GetMostRecentFramework); }
 		}
 
@@ -196,14 +195,14 @@ namespace Common.Framework
 			if (theLog.IsTraceEnabled) theLog.Trace("[GetMostRecentFramework] called");
 			// The search starts at 0.0, so an empty list gives 0.0 rather than null. For example,
 			// with 2.0 and 3.5 installed, the result is 3.5.
-			theMostRecentFramework = new Version();
+			Version mostRecentFramework = new Version();
 			// This reads InstalledFrameworks, so the list is filled first if it is not cached yet.
 			InstalledFrameworks.ForEach(version =>
 			                            	{
-			                            		if (version > theMostRecentFramework)
-			                            			theMostRecentFramework = version;
+			                            		if (version > mostRecentFramework)
+			                            			mostRecentFramework = version;
 			                            	});
-			return theMostRecentFramework;
+			return mostRecentFramework;
 		}
 		#endregion
 
