@@ -29,10 +29,10 @@ namespace Common.Framework
 
 		public static Boolean EqualsCheck(Double left, params Single[] right)
 		{
-			// Both sides are widened to decimal, so a Double outside decimal range throws
-			// OverflowException here rather than returning false.
+			// Both sides are widened to decimal; when either side is outside decimal range, the
+			// two are compared as Doubles instead.
 			foreach (Single value in right)
-				if (Convert.ToDecimal(left).Equals(Convert.ToDecimal(value)))
+				if (CanCastDoubleToDecimal(left) && CanCastDoubleToDecimal(value) ? Convert.ToDecimal(left).Equals(Convert.ToDecimal(value)) : left.Equals(Convert.ToDouble(value)))
 					return true;
 
 			return false;
@@ -140,7 +140,7 @@ namespace Common.Framework
 		public static Boolean EqualsCheck(Decimal left, params Single[] right)
 		{
 			foreach (var value in right)
-				if (left.Equals(Convert.ToDecimal(value)))
+				if (CanCastDoubleToDecimal(value) && left.Equals(Convert.ToDecimal(value)))
 					return true;
 
 			return false;
@@ -149,10 +149,10 @@ namespace Common.Framework
 		public static Boolean EqualsCheck(Decimal left, params Double[] right)
 		{
 			// Convert.ToDecimal rounds a double to about 15 significant digits, so a tiny binary
-			// difference can still count as equal. It throws for NaN, infinities and out-of-range
-			// values.
+			// difference can still count as equal. NaN, infinities and out-of-range values never
+			// match.
 			foreach (var value in right)
-				if (left.Equals(Convert.ToDecimal(value)))
+				if (CanCastDoubleToDecimal(value) && left.Equals(Convert.ToDecimal(value)))
 					return true;
 
 			return false;
