@@ -36,14 +36,18 @@ namespace Common.Framework
             if (theLog.IsTraceEnabled) theLog.Trace("[Set] called");
 
             // Overrides are held only in memory per section; the configuration file itself is
-            // never written.
-            var settings = this.itsStorage.ContainsKey(section)
-                ? this.itsStorage[section]
-                : new NameValueCollection();
+            // never written. A stored collection is never changed: a copy with the new value
+            // replaces it, so readers never see a collection being written.
+            lock (this.itsStorage)
+            {
+                var settings = this.itsStorage.ContainsKey(section)
+                    ? new NameValueCollection(this.itsStorage[section])
+                    : new NameValueCollection();
 
-            settings[key] = value;
+                settings[key] = value;
 
-            this.itsStorage[section] = settings;
+                this.itsStorage[section] = settings;
+            }
         }
 
         /// <summary>
