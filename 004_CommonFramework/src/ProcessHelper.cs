@@ -28,12 +28,17 @@ namespace Common.Framework
          Process[] processesWithSameName = Process.GetProcessesByName(name);
          if (theLog.IsInfoEnabled) theLog.InfoFormat("[KillSameNamedProcesses] {0} processes named {1}", processesWithSameName.Length, name);
 
-         foreach (Process process in processesWithSameName)
-            KillProcess(process);
-
-         // The Process objects are disposed only after all kills, so nothing is used after
-         // disposal.
-         new Disposer().Dispose(processesWithSameName.ToList());
+         try
+         {
+            foreach (Process process in processesWithSameName)
+               KillProcess(process);
+         }
+         finally
+         {
+            // The Process objects are disposed only after all kills, so nothing is used after
+            // disposal.
+            new Disposer().Dispose(processesWithSameName.ToList());
+         }
       }
 
       /// <summary>
@@ -75,7 +80,12 @@ namespace Common.Framework
             Process[] processesWithSameName = Process.GetProcessesByName(process.ProcessName);
 
             // When the given process is the only one by that name, the list is empty.
-            if (processesWithSameName.Length <= 1) return new List<Process>(0);
+            if (processesWithSameName.Length <= 1)
+            {
+                foreach (Process processWithSameName in processesWithSameName)
+                    processWithSameName.Dispose();
+                return new List<Process>(0);
+            }
 
             //need to copy this array over, because we need to be calling Dispose for the objects we're looping over
             //on the next call (that'll be from WorkWithSameNamedProcesses) you can't call Dispose multiple times for the same object.
@@ -86,6 +96,8 @@ namespace Common.Framework
                 // objects.
                 if (!process.Id.Equals(processWithSameName.Id)) 
                     result.Add(processWithSameName);
+                else
+                    processWithSameName.Dispose();
             }
 
             return result;
@@ -105,10 +117,20 @@ namespace Common.Framework
       {
          if (theLog.IsTraceEnabled) theLog.Trace("[WorkWithSameNamedProcesses] called");
          IList<Process> processesWithSameName = GetProcessesWithSameName(process);
-         foreach (Process processWithSameName in processesWithSameName)
+         int disposedCount = 0;
+         try
          {
-            work(processWithSameName);
-            processWithSameName.Dispose();
+            foreach (Process processWithSameName in processesWithSameName)
+            {
+               work(processWithSameName);
+               processWithSameName.Dispose();
+               disposedCount++;
+            }
+         }
+         finally
+         {
+            for (int i = disposedCount; i < processesWithSameName.Count; i++)
+               processesWithSameName[i].Dispose();
          }
       }
 
