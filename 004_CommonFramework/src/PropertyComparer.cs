@@ -67,6 +67,10 @@ namespace Common.Framework
         {
             // Comparable values such as numbers or strings use their own CompareTo, other values
             // that are equal give 0, and the rest are ordered by their ToString text.
+            if (left == null)
+                return right == null ? 0 : -1;
+            if (right == null)
+                return 1;
             if (left is IComparable)
                 return ((IComparable)left).CompareTo(right);
             else if (left.Equals(right))
