@@ -183,7 +183,18 @@ namespace Common.Framework
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[ProcessQueue] called");
             var theObjectToProcess = ProcessingQueue.Dequeue();
-            DoWorkInternal(theObjectToProcess);
+            try
+            {
+                DoWorkInternal(theObjectToProcess);
+            }
+            catch (ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception ex)
+            {
+                if (theLog.IsErrorEnabled) theLog.ErrorFormat("[ProcessQueue] processing an item failed: {0}", ex);
+            }
         }
 
         protected abstract void DoWorkInternal(TypeToProcess objectToProcess);
