@@ -6,7 +6,7 @@ namespace Common.Framework
     public class ReaderRatioSizer
     {
         /// <summary>
-        /// Makes the form a set fraction of the primary screen's height, with width taken from the
+        /// Makes the form a set fraction of the given screen's height, with width taken from the
         /// reader ratio. For example a 1000 pixel screen at 0.8 with a 4 by 3 ratio gives 800 high
         /// and 1066 wide.
         /// </summary>
@@ -14,7 +14,7 @@ namespace Common.Framework
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[SizeToScreen] called");
 
-            int height = (int)(Screen.PrimaryScreen.Bounds.Height * readerRatio.PercentageToScreenHeight);
+            int height = (int)(screen.Bounds.Height * readerRatio.PercentageToScreenHeight);
             // Multiplying before dividing keeps integer division from losing the ratio; a zero
             // ratio height throws.
             int width = height*readerRatio.Width/readerRatio.Height;
