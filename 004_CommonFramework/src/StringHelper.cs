@@ -98,7 +98,7 @@ namespace Common.Framework
 
             // A start below 1 means the start delimiter was either not found or sat at index 0.
             // Both cases give an empty result.
-            if (startIndexOfStartDelimiter < 1 || startIndexOfEndDelimiter < 0) return string.Empty;
+            if (startIndexOfStartDelimiter < 1 || startIndexOfEndDelimiter < 0 || length < 0) return string.Empty;
 
             return source.Substring(startIndexOfStartDelimiter, length);
         }
