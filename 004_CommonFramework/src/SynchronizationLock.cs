@@ -344,13 +344,9 @@ namespace Common.Framework
             Monitor.Enter(objectToLockOn);
 
             // Track the lock if requested.
-            if (theTrackLocking
-                || (theTrackThreadName
-                    && object.Equals(
-                        Thread.CurrentThread.Name,
-                        theThreadNameToTrack)))
+            if (null != LockInformation)
             {
-                // The tracking condition is evaluated again after the lock is held. The record is
+                // Only a call that recorded an attempt tracks the obtained lock. The record is
                 // written to obtained storage before it is removed from attempted storage, and the
                 // two guards are taken one after the other, never nested.
                 try
@@ -369,7 +365,8 @@ namespace Common.Framework
                         theObtainedLocksStorageLock);
                 }
                 RemoveAttemptedLock(
-                    objectToLockOn);
+                    objectToLockOn,
+                    LockInformation);
             }
         }
 
@@ -464,6 +461,34 @@ namespace Common.Framework
                 // after a concurrent attempt on the same ID already removed it.
                 theAttemptedLocksStorage.Remove(
                     objectToLockOn.ID);
+            }
+            finally
+            {
+                Monitor.Exit(
+                    theAttemptedLocksStorageLock);
+            }
+        }
+
+        /// <summary>
+        /// Removes the attempted record for the ID only if it is the given record.
+        /// </summary>
+        /// <param name="objectToLockOn">The object to lock on.</param>
+        /// <param name="lockInformation">The record stored by this attempt.</param>
+        private static void RemoveAttemptedLock(
+            SynchronizationLockObject objectToLockOn,
+            LockAndTime lockInformation)
+        {
+            try
+            {
+                Monitor.Enter(
+                    theAttemptedLocksStorageLock);
+                LockAndTime StoredLock;
+                if (theAttemptedLocksStorage.TryGetValue(objectToLockOn.ID, out StoredLock)
+                    && object.ReferenceEquals(StoredLock, lockInformation))
+                {
+                    theAttemptedLocksStorage.Remove(
+                        objectToLockOn.ID);
+                }
             }
             finally
             {
