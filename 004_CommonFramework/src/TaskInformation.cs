@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Common.Logging;
 
 namespace Common.Framework
@@ -68,8 +69,8 @@ namespace Common.Framework
 			if (theLog.IsTraceEnabled)
 				theLog.Trace(@"[UpdateTaskInformation] called");
 
-			itsCount += count;
-			itsTicks += ticks;
+			Interlocked.Add(ref itsCount, count);
+			Interlocked.Add(ref itsTicks, ticks);
 		}
 	}
 }
