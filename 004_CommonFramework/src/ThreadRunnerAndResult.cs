@@ -15,7 +15,7 @@ namespace Common.Framework
 		private readonly T        itsParameter;
 		private readonly Func<T, R> itsFunc;
 		private readonly string   itsThreadName;
-		private          bool     itsIsFinished;
+		private volatile bool     itsIsFinished;
 		private          R      itsResult;
 		private          Exception itsException;
 
