@@ -81,8 +81,8 @@ namespace Common.Framework
 			string sourceTimeZone = source.IsDaylightSavingTime(sourceTime) ?
 				source.DaylightName : source.StandardName;
 			string message = "[LogTimeConversion] {0}: {1}; {2}: {3}";
-			// The target zone's daylight check uses the source time, not the converted time.
-			string targetTimeZone = target.IsDaylightSavingTime(sourceTime) ?
+			// The target zone's daylight check uses the converted time.
+			string targetTimeZone = target.IsDaylightSavingTime(targetTime) ?
 				target.DaylightName : target.StandardName;
 			string formattedMessage = string.Format(message, sourceTimeZone, sourceTime, targetTimeZone, targetTime);
 			theLog.Debug(formattedMessage);
