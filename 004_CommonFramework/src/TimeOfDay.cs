@@ -92,8 +92,9 @@ namespace Common.Framework
 		public override bool Equals(object obj)
 		{
 			if (ReferenceEquals(obj, null)) return false;
-			// An object that is not a TimeOfDay throws InvalidCastException here rather than
-			// returning false.
+			// An object that is not a TimeOfDay returns false here rather than
+			// throwing InvalidCastException.
+			if (!(obj is TimeOfDay)) return false;
 			return Equals((TimeOfDay)obj);
 		}
 
