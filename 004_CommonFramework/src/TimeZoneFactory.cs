@@ -58,7 +58,7 @@ namespace Common.Framework
 			// are ignored, but the text inside must match exactly, including punctuation, spacing
 			// and the "(UTC±hh:mm)" prefix. A null argument throws NullReferenceException from
 			// Trim, not the documented ArgumentException.
-			switch(timeZoneDisplayTime.Trim().ToUpper())
+			switch(timeZoneDisplayTime.Trim().ToUpperInvariant())
 			{
 				// Every case label must be upper case with no leading or trailing space, or it can
 				// never match the normalized input. A new zone needs a label here and a matching
@@ -302,10 +302,10 @@ namespace Common.Framework
 			if (theLog.IsDebugEnabled)
 				theLog.DebugFormat("[CreateFromStandardName] passed timeZoneStandardTime: {0}", timeZoneStandardTime);
 
-			// Uses the same normalization as CreateFromDisplayName: trim, then ToUpper, so "
+			// Uses the same normalization as CreateFromDisplayName: trim, then ToUpperInvariant, so "
 			// pacific standard time " matches. A null argument throws NullReferenceException
 			// rather than ArgumentException.
-			switch (timeZoneStandardTime.Trim().ToUpper())
+			switch (timeZoneStandardTime.Trim().ToUpperInvariant())
 			{
 				// Each label mirrors a zone id that differs from the returned member name, e.g.
 				// "E. AFRICA STANDARD TIME" maps to EastAfricaStandardTime. Abbreviations and dots
