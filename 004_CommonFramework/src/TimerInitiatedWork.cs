@@ -119,8 +119,9 @@ namespace Common.Framework
                 theLog.Trace("[DoWorkIfItExists] called");
             try
             {
+                object[] arguments = System.Threading.Interlocked.Exchange(ref itsDelegateArguments, null);
                 // Null means no work was added since the last run, so the tick does nothing.
-                if (ReferenceEquals(itsDelegateArguments, null))
+                if (ReferenceEquals(arguments, null))
                 {
                     if (theLog.IsInfoEnabled)
                         theLog.Info("[OnTimerElapsed] returning without doing anything for work ID of " + itsIDForWorkBeingDone);
@@ -133,9 +134,9 @@ namespace Common.Framework
                 clock.Start();
                 // An empty batch is passed as null so DynamicInvoke calls a parameterless
                 // delegate.
-                if(itsDelegateArguments.Length <= 0)
-                    itsDelegateArguments = null;
-                itsDelegate.DynamicInvoke(itsDelegateArguments);
+                if(arguments.Length <= 0)
+                    arguments = null;
+                itsDelegate.DynamicInvoke(arguments);
                 clock.Stop();
                 if(theLog.IsInfoEnabled)
                     theLog.Info("[OnTimerElapsed] did work represented by ID of " + itsIDForWorkBeingDone + " in " + clock.ElapsedMilliseconds + " ms");
@@ -146,9 +147,8 @@ namespace Common.Framework
             }
             finally
             {
-                // Always clears the batch and restarts the timer, even after an exception, so a
-                // failing batch is dropped, not retried.
-                itsDelegateArguments = null;
+                // The batch was taken before the work ran and the timer always restarts, even after
+                // an exception, so a failing batch is dropped, not retried.
                 Timer.Start();
             }
         }
