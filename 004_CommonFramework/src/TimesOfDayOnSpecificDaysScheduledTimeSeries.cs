@@ -143,10 +143,10 @@ namespace Common.Framework
 			{
 				if (theLog.IsTraceEnabled) theLog.Trace("[Next] called");
 
-				var returnDate = date;
+				var returnDate = itsIndex < 0 ? findNextDayMethod(date) : date;
 				// The index advances before the range is read, which is why it starts at -1. The
-				// first call uses range 0 on the starting date's own day, without checking that
-				// day against the allowed weekdays. Only the year, month and day of the date are
+				// first call uses range 0 on the first allowed weekday on or after the starting
+				// date. Only the year, month and day of the date are
 				// used below; the times come from the range.
 				returnDate = ProcessIfDateNeedsToMoveToNextDayInSeries(findNextDayMethod, returnDate);
 
