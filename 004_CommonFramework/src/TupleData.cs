@@ -66,10 +66,9 @@ namespace Common.Framework
 			// Overflow from the multiply is allowed to wrap instead of throwing.
 			unchecked
 			{
-				// Calls GetHashCode on the items directly, so a null reference-type item throws
-				// here, although Equals accepts nulls. Example: items with hashes 1 and 2 give 397
-				// ^ 2 = 399.
-				return (Item0.GetHashCode() * 397) ^ Item1.GetHashCode();
+				// A null item hashes as 0, since Equals accepts nulls. Example: items with hashes
+				// 1 and 2 give 397 ^ 2 = 399.
+				return ((Item0 != null ? Item0.GetHashCode() : 0) * 397) ^ (Item1 != null ? Item1.GetHashCode() : 0);
 			}
 		}
 
@@ -148,9 +147,9 @@ namespace Common.Framework
 				// Each step multiplies by 397 and then XORs in the next item, so the result
 				// depends on item order. Example: hashes 1, 2, 3 give 399 and then 158403 ^ 3 =
 				// 158400.
-				var result = Item0.GetHashCode();
-				result = (result * 397) ^ Item1.GetHashCode();
-				result = (result * 397) ^ Item2.GetHashCode();
+				var result = Item0 != null ? Item0.GetHashCode() : 0;
+				result = (result * 397) ^ (Item1 != null ? Item1.GetHashCode() : 0);
+				result = (result * 397) ^ (Item2 != null ? Item2.GetHashCode() : 0);
 
 				return result;
 			}
@@ -235,11 +234,11 @@ namespace Common.Framework
 
 			unchecked
 			{
-				// A null item throws here, as in the smaller tuples.
-				var result = Item0.GetHashCode();
-				result = (result * 397) ^ Item1.GetHashCode();
-				result = (result * 397) ^ Item2.GetHashCode();
-				result = (result * 397) ^ Item3.GetHashCode();
+				// A null item hashes as 0, as in the smaller tuples.
+				var result = Item0 != null ? Item0.GetHashCode() : 0;
+				result = (result * 397) ^ (Item1 != null ? Item1.GetHashCode() : 0);
+				result = (result * 397) ^ (Item2 != null ? Item2.GetHashCode() : 0);
+				result = (result * 397) ^ (Item3 != null ? Item3.GetHashCode() : 0);
 
 				return result;
 			}
