@@ -63,7 +63,13 @@ namespace Common.Framework
 			// signal.
 			using (new SynchronizationLock(itsQueueLockObject))
 			{
-				if (itsQueue.Count > 0) return itsQueue.Dequeue();
+				if (itsQueue.Count > 0)
+				{
+					T item = itsQueue.Dequeue();
+					// Pass the wake-up on while items remain, as merged signals can leave a waiter asleep.
+					if (itsQueue.Count > 0) Signal.Signal();
+					return item;
+				}
 			}
 
 			// The signal resets automatically, so with several waiters one item wakes only one of
