@@ -242,7 +242,7 @@ namespace Common.IO
 
             // Read access is shared, so several readers can have the file open together, while
             // writers are shut out until the stream is disposed.
-            return new FileStreamImp(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+            return new FileStreamImp(path, FileMode.Open, FileAccess.Read, FileShare.Read);
         }
 
         /// <summary>
