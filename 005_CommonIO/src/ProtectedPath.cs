@@ -90,8 +90,8 @@ namespace Common.IO
         protected virtual string GetDirectoryWithoutTrailingSlash(string path)
         {
             // Only a backslash is trimmed, so a path ending in a forward slash is kept as is; a
-            // root such as C:\ becomes C:.
-            if (path.EndsWith(@"\"))
+            // root such as C:\ keeps its backslash.
+            if (path.EndsWith(@"\") && path != Path.GetPathRoot(path))
             {
                 return path.Substring(0, path.Length - 1);
             }
@@ -106,10 +106,13 @@ namespace Common.IO
         protected string GetProtectedPath()
         {
             // GetEnvironmentVariable returns null rather than throwing when a variable is not set,
-            // so the later fallbacks are reached only when reading the variable itself throws.
+            // so an unset variable moves on to the next fallback in the chain.
             try
             {
-                return Environment.GetEnvironmentVariable("UserProfile");
+                return Environment.GetEnvironmentVariable("UserProfile")
+                    ?? Environment.GetEnvironmentVariable("SystemDrive")
+                    ?? Environment.GetEnvironmentVariable("SystemRoot")
+                    ?? System.IO.Directory.GetCurrentDirectory();
             }
             catch (Exception)
             {
