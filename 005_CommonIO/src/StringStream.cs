@@ -20,9 +20,8 @@ namespace Common.IO
       {
          if (theLog.IsTraceEnabled) theLog.Trace("[StringStream] called");
          if (theLog.IsDebugEnabled) theLog.DebugFormat("[StringStream] {0}", value);
-         // Encoding.Default is the machine's ANSI code page, so characters outside it do not
-         // survive and readers must decode with the same encoding.
-         this.itsStream = new MemoryStream(Encoding.Default.GetBytes(value));
+         // The string is encoded as UTF-8, so readers must decode with the same encoding.
+         this.itsStream = new MemoryStream(Encoding.UTF8.GetBytes(value));
       }
 
       override public Stream Source
