@@ -23,6 +23,21 @@ namespace Common.IO
         private bool itsShouldRefresh;
 
         /// <summary>
+        /// Guards the flag and the change counts.
+        /// </summary>
+        private readonly object itsLock = new object();
+
+        /// <summary>
+        /// The number of changes reported by the watcher.
+        /// </summary>
+        private int itsChangeCount;
+
+        /// <summary>
+        /// The change count seen by the last check.
+        /// </summary>
+        private int itsSeenChangeCount;
+
+        /// <summary>
         /// The watcher.
         /// </summary>
         private IWatcher itsWatcher;
@@ -68,7 +83,11 @@ namespace Common.IO
         {
             // The flag stays true from the first change until Refresh is called, however many
             // changes arrive in between.
-            return itsShouldRefresh;
+            lock (itsLock)
+            {
+                itsSeenChangeCount = itsChangeCount;
+                return itsShouldRefresh;
+            }
         }
 
         /// <summary>
@@ -82,9 +101,15 @@ namespace Common.IO
                 theLog.Trace("[Refresh] called");
             }
             
-            // A change that arrives while the caller is reloading sets the flag again, so it is
+            // A change that arrives after the caller's last check keeps the flag set, so it is
             // picked up on the next check.
-            itsShouldRefresh = false;
+            lock (itsLock)
+            {
+                if (itsChangeCount == itsSeenChangeCount)
+                {
+                    itsShouldRefresh = false;
+                }
+            }
         }
 
         #endregion Methods
@@ -166,9 +191,13 @@ namespace Common.IO
                 theLog.Trace("[OnWatcherChanged] called");
             }
             
-            // The flag is written from the watcher's event thread without locking, and read from
+            // The flag is written from the watcher's event thread under the lock, and read from
             // the caller's thread.
-            itsShouldRefresh = true;
+            lock (itsLock)
+            {
+                itsChangeCount++;
+                itsShouldRefresh = true;
+            }
         }
 
         #endregion Event Handlers
