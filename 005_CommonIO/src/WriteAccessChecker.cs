@@ -36,11 +36,15 @@ namespace Common.IO
 
          Byte[] existingBytes = null;
 
+         Boolean existedBefore = false;
+
          // Reading the existing bytes happens inside the try, so an unreadable existing file
          // counts as not writable and existingBytes stays null.
          try
          {
-            if (System.IO.File.Exists(path)) existingBytes = this.ReadFileContents(path);
+            existedBefore = System.IO.File.Exists(path);
+
+            if (existedBefore) existingBytes = this.ReadFileContents(path);
 
             this.TestWritingToFile(path);
 
@@ -53,7 +57,8 @@ namespace Common.IO
          finally
          {
             // Runs on success and failure alike, so a half-written test file is still cleaned up.
-            this.SetFileBackToOriginalState(path, existingBytes);
+            // Skipped when an existing file could not be read, as nothing was written to it.
+            if (!existedBefore || !ReferenceEquals(existingBytes, null)) this.SetFileBackToOriginalState(path, existingBytes);
          }
       }
 
