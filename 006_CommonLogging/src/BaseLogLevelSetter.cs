@@ -1,6 +1,7 @@
 namespace Common.Logging
 {
   using System;
+  using System.Collections.Generic;
   using global::log4net;
   using global::log4net.Core;
   using global::log4net.Repository.Hierarchy;
@@ -23,6 +24,12 @@ namespace Common.Logging
     {
       // If Set was never called, OriginalLevel is null, and what happens then is up to log4net.
       Set(OriginalLevel);
+
+      // Each logger returns to the level it had before it was first changed.
+      foreach(KeyValuePair<Logger, Level> pair in itsOriginalLoggerLevels)
+      {
+        pair.Key.Level = pair.Value;
+      }
     }
 
     /// <summary>
@@ -65,6 +72,7 @@ namespace Common.Logging
         //**Iterate over all root loggers and set the threshold - note this will change the thresholds of all configured loggers, regardless of whether custom loggers exist within the configuration
         foreach(Logger logger in repository.GetCurrentLoggers())
         {
+          if(!itsOriginalLoggerLevels.ContainsKey(logger)) itsOriginalLoggerLevels[logger] = logger.Level;
           logger.Level = level;
         }
 
@@ -75,5 +83,6 @@ namespace Common.Logging
 
     //*********************************
     private Level itsOriginalLevel;
+    protected readonly Dictionary<Logger, Level> itsOriginalLoggerLevels = new Dictionary<Logger, Level>();
   }
 }

@@ -63,9 +63,10 @@ namespace Common.Logging
     {
       if(ReferenceEquals(logger, null)) return;
 
-      // A single OriginalLevel is shared by all the names, taken from the first logger changed, so
-      // Reset gives every named logger that one level.
+      // OriginalLevel is taken from the first logger changed; each named logger's own level is
+      // kept too, and Reset gives it back.
       if(ReferenceEquals(OriginalLevel, null)) OriginalLevel = logger.Level;
+      if(!itsOriginalLoggerLevels.ContainsKey(logger)) itsOriginalLoggerLevels[logger] = logger.Level;
 
       logger.Level = level;
     }
