@@ -261,7 +261,7 @@ namespace Common.Logging
         int result = (!ReferenceEquals(ExceptionInstance, null) || ReferenceEquals(Message, null)) ? 0 : Message.GetHashCode();
         // 397 is an odd prime multiplier that mixes the fields, so swapped values give different
         // hashes.
-        result = (result * 397) ^ ((Exception != null) ? Exception.GetHashCode() : 0);
+        result = (result * 397) ^ ((!ReferenceEquals(ExceptionInstance, null) && Exception != null) ? Exception.GetHashCode() : 0);
         // Level is assumed to be non-null, or computing the hash throws.
         result = (result * 397) ^ Level.GetHashCode();
         return result;
