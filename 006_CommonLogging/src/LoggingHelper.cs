@@ -11,8 +11,8 @@ namespace Common.Logging
   public class LoggingHelper
   {
     /// <summary>
-    /// A static logger from the configured manager. Its debug flag decides whether the stack
-    /// logging methods run at all.
+    /// A static logger from the configured manager. It is the default log for the
+    /// parameterless stack logging method.
     /// </summary>
     private static ILog theLog = new LoggerManager().GetLogger(typeof(LoggingHelper));
 
@@ -53,9 +53,9 @@ namespace Common.Logging
     /// </summary>
     public static void LogApplicationCallStack(ILog log)
     {
-      // This checks this class's own logger, not the log passed in, so the passed log's level does
-      // not decide whether anything is written.
-      if(!theLog.IsDebugEnabled)
+      // This checks the log passed in, so the passed log's level decides whether anything is
+      // written.
+      if(!log.IsDebugEnabled)
         return;
 
       try
@@ -135,8 +135,8 @@ namespace Common.Logging
     /// </summary>
     public static void LogCallStack(ILog log)
     {
-      // This also gates on this class's logger rather than on the log argument.
-      if(!theLog.IsDebugEnabled)
+      // This also gates on the log argument.
+      if(!log.IsDebugEnabled)
         return;
 
       try
