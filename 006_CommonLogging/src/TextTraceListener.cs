@@ -130,9 +130,9 @@ namespace Common.Logging
     {
       try
       {
-        // Getting Writer here opens the file if it was not open yet, just so it can be disposed.
-        if(disposing)
-          Writer.Dispose();
+        // Only a writer that was actually opened is disposed, so no file is created here.
+        if(disposing && !ReferenceEquals(itsWriter, null))
+          itsWriter.Dispose();
 
         base.Dispose(disposing);
       }
