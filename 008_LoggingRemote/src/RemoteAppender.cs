@@ -641,10 +641,10 @@ namespace Logging.Remote
             if ( EnableOwnLogging && theLog.IsTraceEnabled )
                 theLog.Trace("[GetIPAddress] called");
 
-            IPHostEntry hostEntry = Dns.GetHostEntry(HostName.GetName());
-
             try
             {
+                IPHostEntry hostEntry = Dns.GetHostEntry(HostName.GetName());
+
                 // A null or empty address list gives N/A instead of an empty string.
                 if ( ReferenceEquals(hostEntry.AddressList, null) || (hostEntry.AddressList.Length == 0) )
                     return NotAvailable;
@@ -746,7 +746,7 @@ namespace Logging.Remote
         {
             // The timer starts first, then the Warn threshold is applied to the base skeleton, and
             // finally the first instance constructed is recorded as theRemoteAppender. Later
-            // instances never replace it.
+            // instances replace it only after the recorded instance has been closed.
             InitializeTimer();
 
             base.Threshold = theThreshold;
@@ -815,6 +815,9 @@ namespace Logging.Remote
             {
                 // Disposing here releases the static timer and queue, so closing any one appender
                 // stops timed sending for every instance.
+                if ( ReferenceEquals(theRemoteAppender, this) )
+                    theRemoteAppender = null;
+
                 new Disposer().Dispose(this);
             }
         }
@@ -830,7 +833,7 @@ namespace Logging.Remote
                 theLog.Debug("[OnTimerElapsed] calling log4net Flush - which will call our SendBuffer method");
 
             // Each instance has its own log4net buffer but shares one timer, so timed flushes
-            // reach only the first constructed instance. Other instances send only when their own
+            // reach only the instance recorded in theRemoteAppender. Other instances send only when their own
             // buffer fills or when they close.
             if ( ! ReferenceEquals(theRemoteAppender, null) )
                 theRemoteAppender.Flush();
