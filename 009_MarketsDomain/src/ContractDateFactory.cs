@@ -175,7 +175,11 @@ namespace Markets.Domain
 			// The digit after ".W" selects the week; "F15.W1" takes the first Friday on or after
 			// the 1st.
 			DateTime fridayInWeek = FindFriday(year, month, int.Parse(date[5].ToString()));
-			return new WeeklyContractDate(new SimpleDate(new DateTime(year, month, fridayInWeek.Day)));
+			// A fifth week whose Friday falls in the next month names no contract, just as day 29
+			// does in a short February.
+			if (fridayInWeek.Month != month)
+				throw new ArgumentOutOfRangeException("date", date + " has no Friday in that week of the month");
+			return new WeeklyContractDate(new SimpleDate(fridayInWeek));
 		}
 
 		protected virtual DateTime FindFriday(int year, int month, int week)
@@ -199,7 +203,7 @@ namespace Markets.Domain
 
 		/// <summary>
 		/// Returns the first Friday on or after beginningDay, which can fall in the next month;
-		/// CreateWeeklyDate then reuses only its Day with the original month.
+		/// CreateWeeklyDate rejects a Friday that falls outside the month.
 		/// </summary>
 		protected virtual DateTime FindFridayDateInWeek(int year, int month, int beginningDay)
 		{
