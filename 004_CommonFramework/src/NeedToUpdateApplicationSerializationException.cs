@@ -11,6 +11,7 @@ namespace Common.Framework {
 
 	#region NeedToUpdateApplicationSerializationException
 
+	[Serializable]
 	public class NeedToUpdateApplicationSerializationException : Exception {
 
 		/// <summary>

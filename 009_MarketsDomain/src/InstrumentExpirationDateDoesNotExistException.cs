@@ -8,6 +8,7 @@ namespace Markets.Domain
   ///<summary>
   ///  This exception represents an invalid instrument.
   ///</summary>
+  [Serializable]
   public class InstrumentExpirationDateDoesNotExistException : DomainException
   {
     /// <summary>
