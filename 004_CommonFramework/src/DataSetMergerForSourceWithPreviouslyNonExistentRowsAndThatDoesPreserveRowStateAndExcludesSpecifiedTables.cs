@@ -21,7 +21,7 @@ namespace Common.Framework
 		#region Class Data
 
 		private static ILog theLog =
-			new LoggerManager().GetLogger(typeof (DataSetMergerForSourceWithPreviouslyNonExistentRowsAndThatDoesNotPreserveRowState));
+			new LoggerManager().GetLogger(typeof (DataSetMergerForSourceWithPreviouslyNonExistentRowsAndThatDoesPreserveRowStateAndExcludesSpecifiedTables));
 
 		#endregion
  

@@ -31,6 +31,6 @@ namespace Common.Framework
 
 		IScheduleGenerator itsScheduleGenerator;
 
-		static readonly Common.Logging.ILog theLog = new Common.Logging.LoggerManager().GetLogger(typeof(DayOfWeekScheduleGenerator));
+		static readonly Common.Logging.ILog theLog = new Common.Logging.LoggerManager().GetLogger(typeof(DayScheduleGenerator));
 	}
 }

@@ -28,8 +28,8 @@ namespace Common.Framework
 		}
 
 		/// <summary>
-		/// The logger is keyed on RemoteFactory, so this class's entries appear under that name.
+		/// The logger is keyed on this class.
 		/// </summary>
-		static readonly Common.Logging.ILog theLog = new Common.Logging.LoggerManager().GetLogger(typeof(RemoteFactory));
+		static readonly Common.Logging.ILog theLog = new Common.Logging.LoggerManager().GetLogger(typeof(LocalFactory));
 	}
 }

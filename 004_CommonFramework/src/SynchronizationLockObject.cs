@@ -16,7 +16,7 @@ namespace Common.Framework
 	{
 		#region Class Data
 
-		private static ILog theLog = new LoggerManager().GetLogger(typeof (SynchronizationLock));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof (SynchronizationLockObject));
 
 		#endregion
 

@@ -11,9 +11,9 @@ namespace Common.Framework
 	public class UserInterfaceAffinityTimer : ITimer
 	{
 		/// <summary>
-		/// Log category is Timer rather than this class, so its entries share that logger.
+		/// The logger, keyed on this class.
 		/// </summary>
-		private static ILog theLog = new LoggerManager().GetLogger(typeof(Timer));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(UserInterfaceAffinityTimer));
 
 		/// <summary>
 		/// A unique ID tells timer instances apart in debug logs.

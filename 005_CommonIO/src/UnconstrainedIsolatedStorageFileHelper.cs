@@ -15,7 +15,7 @@ namespace Common.IO
         /// <summary>
         /// The logger.
         /// </summary>
-        private static ILog theLog = new LoggerManager().GetLogger(typeof(UnconstrainedIsolatedStorageFileStream));
+        private static ILog theLog = new LoggerManager().GetLogger(typeof(UnconstrainedIsolatedStorageFileHelper));
 
         /// <summary>
         /// Gets the isolated storage file for the passed scope.

@@ -11,11 +11,11 @@ namespace Markets.Domain
     public class OptionInstrumentQuote : InstrumentQuoteBase
     {
         /// <summary>
-        /// The logger is created under FutureInstrumentQuote's type, so this class's log output
+        /// The logger is created under OptionInstrumentQuote's type, so this class's log output
         /// appears under that name.
         /// </summary>
         private static ILog theLog =
-            new LoggerManager().GetLogger(typeof (FutureInstrumentQuote));
+            new LoggerManager().GetLogger(typeof (OptionInstrumentQuote));
 
         /// <summary>
         /// Constructor.

@@ -30,7 +30,7 @@ namespace RTD.Remoting.WellKnown {
             get { return itsRequestType; }
         }
 
-        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof(OptionParameterRTDRequest));
+        private static readonly ILog theLog = new LoggerManager().GetLogger(typeof(PositionRiskByInstrumentRtdRequest));
 
         /// <summary>
         /// Only these four names are accepted. Anything else makes IsValidRTDRequest return false

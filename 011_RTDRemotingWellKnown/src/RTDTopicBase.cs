@@ -203,7 +203,7 @@ namespace RTD.Remoting.WellKnown {
         private object itsValue;
 
         // ReSharper disable InconsistentNaming
-        private static ILog theLog = new LoggerManager().GetLogger(typeof(RTDInboundTopic));
+        private static ILog theLog = new LoggerManager().GetLogger(typeof(RTDTopicBase));
         // ReSharper restore InconsistentNaming
     }
 }
