@@ -71,7 +71,7 @@ namespace Markets.Domain
 				throw new ArgumentException("contractCode cannot be null or empty");
 
 			// Every check below runs on the normalised code, so " f15 " is treated as "F15".
-			contractCode = contractCode.Trim().ToUpper();
+			contractCode = contractCode.Trim().ToUpperInvariant();
 
 			if (contractCode.Equals("IX00"))
 				return new IndexContractDate();

@@ -21,7 +21,7 @@ namespace Markets.Domain {
 		/// </summary>
 		public virtual ISecurityType Create(string text) {
 			if (string.IsNullOrEmpty(text)) throw new ArgumentException("text cannot be null or empty");
-			string trimmedAndUppercasedText = text.Trim().ToUpper();
+			string trimmedAndUppercasedText = text.Trim().ToUpperInvariant();
 
 			if(trimmedAndUppercasedText.Equals("FUT") || trimmedAndUppercasedText.Equals("FUTURE")) {
 				return new FutureSecurityType();

@@ -91,7 +91,7 @@ namespace Markets.Domain
     public virtual ISecurityType CreateFromCode(String code)
     {
       // A null code throws NullReferenceException here, not ArgumentException.
-      String codeAsUpper = code.ToUpper();
+      String codeAsUpper = code.ToUpperInvariant();
 
       // The matching is not sensitive to case, so "opt", "Option" and "OPTIONS" all give the
       // option type.

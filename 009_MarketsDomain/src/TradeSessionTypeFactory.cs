@@ -30,7 +30,7 @@ namespace Markets.Domain {
 
 			// Matching ignores case and surrounding spaces, so " regular " and "R" give the same
 			// type. Each type accepts a single letter or a full name, and TRANSFER is F, not T.
-			string actualCreate = sessionType.Trim().ToUpper();
+			string actualCreate = sessionType.Trim().ToUpperInvariant();
 			if (actualCreate.Equals("R") || actualCreate.Equals("REGULAR"))
 				return new RegularSessionType();
 				
