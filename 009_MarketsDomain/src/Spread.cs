@@ -575,9 +575,9 @@ namespace Markets.Domain
                         sb.Append(", ");
                         sb.Append(char.ConvertFromUtf32(0x03B5));
                         sb.Append(":");
-                        // The two minus signs cancel, so this is 100 * Theta / Gamma. Theta -0.5
-                        // and Gamma 0.02 give -2500 before options formatting.
-                        sb.Append(displayFac.Create(factory.Create(-100 * -leg.Theta / leg.Gamma), product).ToString(1));
+                        // Theta divided by gamma, with the sign flipped and gamma scaled by 100.
+                        // Theta -0.5 and Gamma 0.02 give 0.25 before options formatting.
+                        sb.Append(displayFac.Create(factory.Create(-leg.Theta / (100 * leg.Gamma)), product).ToString(1));
                     }
                 }
 
