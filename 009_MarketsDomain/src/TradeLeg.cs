@@ -491,8 +491,11 @@ namespace Markets.Domain
             // Each value is compared with a fresh NotANumberDecimal through Equals, the same test
             // the Price setter uses. Quantity and the two fees have no setters, so these checks
             // are the only ones those values ever get.
+            if (ReferenceEquals(quantity, null)) throw new ArgumentNullException("quantity");
             if (quantity.Equals(new NotANumberDecimal())) throw new ArgumentException("quantity is not in a valid format");
+            if (ReferenceEquals(miscellaneousFees, null)) throw new ArgumentNullException("miscellaneousFees");
             if (miscellaneousFees.Equals(new NotANumberDecimal())) throw new ArgumentException("miscellaneousFees is not in a valid format");
+            if (ReferenceEquals(brokerageFees, null)) throw new ArgumentNullException("brokerageFees");
             if (brokerageFees.Equals(new NotANumberDecimal())) throw new ArgumentException("brokerageFees is not in a valid format");
             // The checks from here on only test for null. Any non-null version, date, ID, account,
             // venue or source string is accepted as given.
