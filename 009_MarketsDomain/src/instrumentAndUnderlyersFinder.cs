@@ -126,7 +126,7 @@ namespace Markets.Domain
 				
 			// The dependent type gets a synthetic instrument only when no other relation lists it
 			// as an underlyer.
-			if (!itsNotDependedUponProductAndSecurityTypeStorage.ContainsKey(relatedProductAndSecurityTypes.DependentProductAndSecurityType))
+			if (itsNotDependedUponProductAndSecurityTypeStorage.ContainsKey(relatedProductAndSecurityTypes.DependentProductAndSecurityType))
 				AssociateInstrumentWithInstrumentAndUnderlyers(new Instrument(relatedProductAndSecurityTypes.DependentProductAndSecurityType.Product,
 				                                                              relatedProductAndSecurityTypes.DependentProductAndSecurityType.SecurityType,
 				                                                              expirationDate),
