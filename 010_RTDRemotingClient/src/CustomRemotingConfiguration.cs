@@ -52,9 +52,11 @@ namespace RTD.Remoting.Client
             itsConfigFile = remotingConfigFile;
 
             // Load the xml document using xpath expressions
-            XmlTextReader reader = new XmlTextReader(remotingConfigFile);
-            reader.XmlResolver = null;
-            itsDocument = new XPathDocument(reader);
+            using (XmlTextReader reader = new XmlTextReader(remotingConfigFile))
+            {
+                reader.XmlResolver = null;
+                itsDocument = new XPathDocument(reader);
+            }
             itsNavigator = itsDocument.CreateNavigator();
             itsUid = uid;
         }
