@@ -307,11 +307,12 @@ namespace RTD.Remoting.Client {
 
 			string path = new Uri(codeBase.Substring(0, codeBase.Length - module.Length)).LocalPath;
 
-			// args.Name is used as given. A full display name such as "X, Version=..." therefore
-			// produces a file name that will not exist, and the method returns null.
-			string assemblyFile = path + args.Name + ".dll";
+			// Only the simple name is taken from args.Name, so a full display name such as
+			// "X, Version=..." still maps to the file name beside this DLL.
+			string assemblyName = new AssemblyName(args.Name).Name;
+			string assemblyFile = path + assemblyName + ".dll";
 
-			if (!File.Exists(assemblyFile)) assemblyFile = path + args.Name + ".exe";
+			if (!File.Exists(assemblyFile)) assemblyFile = path + assemblyName + ".exe";
 			if (!File.Exists(assemblyFile)) return (null);
 			Trace.WriteLine("[CurrentDomain_AssemblyResolve] -- Loading assembly for: '" + args.Name + "' from '" + assemblyFile + "'");
 			return Assembly.LoadFrom(assemblyFile);
