@@ -176,13 +176,14 @@ namespace RTD.Remoting.Client
         {
             if (theLog.IsTraceEnabled) theLog.Trace("[RefreshData] called");
 
-            topicCount = itsTopicManager.UpdatedTopicCount;
-
-            object[,] data = new object[2, topicCount];
+            object[,] data;
             int index = 0;
 
             using (SynchronizationLock guard = new SynchronizationLock(itsTopicManager.Lock))
             {
+                topicCount = itsTopicManager.UpdatedTopicCount;
+                data = new object[2, topicCount];
+
                 // Copy everything we have over
                 foreach (RTDTopicBase topic in itsTopicManager.UpdatedTopics)
                 {
