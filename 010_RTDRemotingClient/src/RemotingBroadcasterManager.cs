@@ -58,6 +58,7 @@ namespace RTD.Remoting.Client
             catch (Exception ex)
             {
                 theLog.Error("[BroadcastMessage] failed", ex);
+                throw;
             }
         }
         #endregion
