@@ -91,7 +91,10 @@ namespace RTD.Remoting.Client {
 			if (ReferenceEquals(topic, null)) throw new ArgumentNullException("topic");
 
 			// Registering the same name again replaces the stored topic. The previous object is no
-			// longer tracked, but the broadcaster is still subscribed to it.
+			// longer tracked, so the broadcaster is unsubscribed from it.
+			RTDTopicBase previous;
+			if (itsClientInterestedTopics.TryGetValue(topic.Name, out previous) && !ReferenceEquals(previous, topic))
+				itsBroadcasterManager.Unsubscribe(previous);
 			itsClientInterestedTopics[topic.Name] = topic;
 			itsExcelInternalToTopics[topic.ExcelTopicId] = topic.Name;
 			itsBroadcasterManager.Subscribe(topic);
@@ -107,8 +110,9 @@ namespace RTD.Remoting.Client {
 			// Unknown IDs are ignored, so disconnecting twice does nothing.
 			if (itsExcelInternalToTopics.ContainsKey(topicID)) {
 				string key = itsExcelInternalToTopics[topicID];
-				// This throws KeyNotFoundException if the name was already removed through another
-				// ID that shares it. The ContainsKey check below runs too late to prevent that.
+				itsExcelInternalToTopics.Remove(topicID);
+				// The topic stays subscribed while another ID still shares its name.
+				if (itsExcelInternalToTopics.Values.Contains(key)) return;
 				RTDTopicBase topic = itsClientInterestedTopics[key];
 				itsBroadcasterManager.Unsubscribe(topic);
 
