@@ -62,11 +62,10 @@ namespace RTD.Remoting.WellKnown {
         }
 
         /// <summary>
-        /// The cast throws InvalidCastException if obj is not a CompositeMessage, instead of
-        /// returning false.
+        /// Returns false if obj is not a CompositeMessage.
         /// </summary>
         public override bool Equals(object obj) {
-            return Equals((CompositeMessage)obj);
+            return Equals(obj as CompositeMessage);
         }
 
         /// <summary>
@@ -83,15 +82,19 @@ namespace RTD.Remoting.WellKnown {
         }
 
         public override int GetHashCode() {
-            // This hashes the list reference, so two composites that compare equal can still get
-            // different hash codes.
-            return (itsDoRefresh.GetHashCode() * 397) ^ (itsMessages != null ? itsMessages.GetHashCode() : 0);
+            // Combines the hash codes of the inner messages in order, matching Equals.
+            unchecked {
+                int hash = itsDoRefresh.GetHashCode();
+                foreach (IRTDMessage message in itsMessages)
+                    hash = (hash * 397) ^ message.GetHashCode();
+                return hash;
+            }
         }
 
         public override string ToString() {
             if (theLog.IsTraceEnabled) theLog.Trace("[ToString] called");
             var result = new StringBuilder();
-            result.AppendFormat("{0} COUNT: {1} [", GetType().FullName, itsMessages.Count);
+            result.AppendFormat("{0} COUNT: {1} ", GetType().FullName, itsMessages.Count);
             result.Append("[");
             foreach (IRTDMessage message in itsMessages)
                 result.AppendFormat("({0})", message);
