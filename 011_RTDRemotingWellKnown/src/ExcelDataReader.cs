@@ -53,12 +53,12 @@ namespace RTD.Remoting.WellKnown {
         private string GetExcelConnectionString(string excelFilePath) {
             try {
                 string extension = Path.GetExtension(excelFilePath);
-                // The extension match is case-sensitive, so ".XLSX" falls through to the warning
+                // The extension match ignores case; an unknown extension falls through to the warning
                 // and an empty string.
-                switch (extension) {
+                switch (extension.ToLowerInvariant()) {
                     case ".xls":
                         return
-                            string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties=\"Excel 8.0 Xml;HDR=Yes;IMEX=1\"",
+                            string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties=\"Excel 8.0;HDR=Yes;IMEX=1\"",
                                 excelFilePath);
                     case ".xlsx":
                         return
