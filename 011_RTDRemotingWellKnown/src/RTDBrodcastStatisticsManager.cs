@@ -48,18 +48,18 @@ namespace RTD.Remoting.WellKnown
             }
             catch (OverflowException)
             {
-                // On failure the caller still assigns the returned 0 to the average, overwriting
-                // the previousAverage set here.
+                // On failure the caller still assigns the returned value to the average, so the
+                // sample is returned to match the previousAverage set here.
                 previousCount = 1;
                 previousAverage = newValue;
-                return 0;
+                return newValue;
             }
             catch (Exception e)
             {
                 theLog.Error(e, e);
                 previousCount = 1;
                 previousAverage = newValue;
-                return 0;
+                return newValue;
             }
         }
 
