@@ -102,7 +102,7 @@ namespace RTD.Remoting.WellKnown {
         }
 
         public override bool Equals(object obj) {
-            return Equals((RTDTopicBase)obj);
+            return Equals(obj as RTDTopicBase);
         }
 
         /// <summary>
@@ -168,9 +168,14 @@ namespace RTD.Remoting.WellKnown {
 
         public override int GetHashCode() {
             unchecked {
-                // This hashes the array reference, not its contents. Two topics that compare equal
-                // but hold different array instances can therefore get different hash codes.
-                int result = (itsTopic != null) ? (itsTopic.GetHashCode()) : 0;
+                // This hashes the array contents, so two topics that compare equal get the same
+                // hash code even if they hold different array instances.
+                int result = 0;
+                if (itsTopic != null) {
+                    foreach (object element in itsTopic) {
+                        result = (result * 397) ^ (element != null ? element.GetHashCode() : 0);
+                    }
+                }
                 result = (result * 397) ^ itsExcelTopicId;
                 result = (result * 397) ^ itsUpdated.GetHashCode();
                 result = (result * 397) ^ (itsValue != null ? itsValue.GetHashCode() : 0);
