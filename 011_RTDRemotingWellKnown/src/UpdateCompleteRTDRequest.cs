@@ -94,12 +94,17 @@ namespace RTD.Remoting.WellKnown
         /// <summary>
         /// Any two instances of this exact type are equal, as there is no state to compare.
         /// </summary>
-        public bool Equals(object obj)
+        public override bool Equals(object obj)
         {
             if (ReferenceEquals(null, obj)) return false;
             if (ReferenceEquals(this, obj)) return true;
             if (obj.GetType() != GetType()) return false;
             return true;
+        }
+
+        public override int GetHashCode()
+        {
+            return GetType().GetHashCode();
         }
         #endregion
     }
