@@ -58,6 +58,20 @@ namespace Tests.Domain
             Assert.Equal(118m + 15.75m / 32, new PriceWithFractionalHalvesAbility(new NormalDecimal(118157m), 32).Value.Value);
             Assert.Equal(NotANumberDecimal.Instance, new PriceWithFractionalAbility(NotANumberDecimal.Instance, 32).Value);
             Assert.Throws<ArgumentException>(() => new PriceWithFractionalAbility(new NormalDecimal(118157m), 32));
+            Assert.Throws<ArgumentException>(() => new PriceWithFractionalAbility(new NormalDecimal(-118157m), 32));
+            Assert.Throws<ArgumentException>(() => new PriceWithFractionalHalvesAbility(new NormalDecimal(-118397m), 32));
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(118.5m, new PriceWithFractionalAbility(new NormalDecimal(118.5m), 32).Value.Value);
+                Assert.Equal(118.5m, new PriceWithFractionalHalvesAbility(new NormalDecimal(118.5m), 32).Value.Value);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         /// <summary>D4: strings compare by value; identifiers with equal values meet as dictionary keys.</summary>

@@ -2,6 +2,8 @@ namespace Tests.Exceptions
 {
   using System;
   using System.Data;
+  using System.IO;
+  using System.Runtime.Serialization.Formatters.Binary;
   using Common.Exception;
   using Xunit;
 
@@ -76,6 +78,16 @@ namespace Tests.Exceptions
 
       SequentialErrorsException sequential = new SequentialErrorsException(new System.Exception[] { new BusinessException("first"), validation });
       Assert.StartsWith("first" + Environment.NewLine + Environment.NewLine + "- Name is required", sequential.Message);
+
+      BinaryFormatter formatter = new BinaryFormatter();
+      using (MemoryStream stream = new MemoryStream())
+      {
+        formatter.Serialize(stream, sequential);
+        stream.Position = 0;
+        SequentialErrorsException copy = (SequentialErrorsException)formatter.Deserialize(stream);
+        Assert.Equal(sequential.Message, copy.Message);
+        Assert.Equal(validation.Message, copy.Errors[1].Message);
+      }
     }
   }
 }

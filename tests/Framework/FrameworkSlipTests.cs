@@ -38,6 +38,16 @@ namespace Tests.Framework
       processor = new SimpleQueueProcessor<string>("F1-self-dispose", factory, item => processor.Dispose());
       processor.Add("stop");
       Assert.True(factory.Ended.WaitOne(5000));
+
+      ManualResetEvent next = new ManualResetEvent(false);
+      using (RetryableQueueProcessor<string> retrying = new RetryableQueueProcessor<string>("failing", new BackgroundThreadImpThatCatchesExceptionsThreadFactory(),
+        item => { if (item == "bad") throw new InvalidOperationException(item); next.Set(); }, item => { },
+        (item, items, workExceptions, sessionExceptions) => { throw new InvalidOperationException("given up"); }, 0))
+      {
+        retrying.Add("bad");
+        retrying.Add("good");
+        Assert.True(next.WaitOne(5000));
+      }
     }
 
     /// <summary>F6: across the autumn change the daylight-saving helper counts the elapsed hours once, and adds the hour only to a time in the repeated hour.</summary>

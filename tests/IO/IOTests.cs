@@ -213,9 +213,17 @@ namespace Tests.IO
       Assert.True(checker.Check(Path.Combine(directory, "new.txt")));
       Assert.False(File.Exists(Path.Combine(directory, "new.txt")));
       Assert.False(checker.Check(Path.Combine(directory, "no", "such.txt")));
+      Assert.False(new UnreadableFileChecker().Check(file));
+      Assert.Equal("original", File.ReadAllText(file));
 
       Assert.Throws<ArgumentException>(() => new HardFileLink(Path.Combine(directory, "link.txt"), Path.Combine(directory, "missing.txt")));
       Assert.Throws<ArgumentException>(() => new HardFileLink(file, file));
+    }
+
+    /// <summary>Stands for a file the user may write and delete but not read.</summary>
+    private class UnreadableFileChecker : WriteAccessChecker
+    {
+      protected override byte[] ReadFileContents(string filePath) { throw new IOException("not readable"); }
     }
   }
 }

@@ -2,6 +2,7 @@ namespace Tests.Markets
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Runtime.Serialization.Formatters.Binary;
@@ -151,6 +152,15 @@ namespace Tests.Markets
             Assert.Contains("<b>S 1 OZC M15 P: </b>", Spread.SpreadLegsString(straddle, true));
             legs[0].SettlementPrice = new Money(1m);
             Assert.Contains(char.ConvertFromUtf32(0x03B5) + ":4.00", Spread.LegGreeksString(legs[0], true));
+            PriceDisplayFactoryInstance.OptionsInstance = new ValueDisplays();
+            try
+            {
+                Assert.Contains(char.ConvertFromUtf32(0x03B5) + ":0.25", Spread.LegGreeksString(legs[0], false));
+            }
+            finally
+            {
+                SetDisplays();
+            }
             Assert.StartsWith(GreekSymbols.Delta + ":0", Spread.SpreadGreeksStringHorizontal(straddle, true));
 
             var copy = new Spread(straddle, Guid.NewGuid());
@@ -272,6 +282,23 @@ namespace Tests.Markets
             public IPriceDisplay Create(IDecimalShiftedDecimal value, TrimmedAndUppercasedString productCode) { return new EmptyPriceDisplay(); }
 
             public IPriceDisplay Create(IRawDecimal value, TrimmedAndUppercasedString productCode) { return new EmptyPriceDisplay(); }
+        }
+
+        /// <summary>The application hands in its price displays; these show the raw value with two decimals.</summary>
+        private class ValueDisplays : IPriceDisplayFactory
+        {
+            public IPriceDisplay Create(IDecimalShiftedDecimal value, TrimmedAndUppercasedString productCode) { return new EmptyPriceDisplay(); }
+
+            public IPriceDisplay Create(IRawDecimal value, TrimmedAndUppercasedString productCode) { return new ValueDisplay(value); }
+        }
+
+        private class ValueDisplay : EmptyPriceDisplay, IPriceDisplay
+        {
+            private readonly IRawDecimal itsValue;
+
+            public ValueDisplay(IRawDecimal value) { itsValue = value; }
+
+            string IPriceDisplay.ToString(int extraDecimalPlaces) { return itsValue.Value.ToString("0.00", CultureInfo.InvariantCulture); }
         }
 
         /// <summary>The application hands in its pricing: volatility 0.2, vega 2.5, theoretical price 5.</summary>

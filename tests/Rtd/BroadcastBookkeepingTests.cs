@@ -73,6 +73,16 @@ namespace Tests.Rtd {
 			Assert.Equal(75.5, data[1, 0]);
 		}
 
+		[Fact]
+		public void CellsWhoseTopicsShareANameDisconnectOneByOne() {
+			RTDServer server = new RTDServer(new NullBroadcasterManager(new NullWTMInfo(), null));
+			server.ServerStart(new Excel());
+			Connect(server, 1, new[] { "OUT", "Fut", "CL", "Z15", "Price" });
+			Connect(server, 2, new[] { "OUT", "Fut", " CL", "Z15", "Price" });
+			server.DisconnectData(2);
+			server.DisconnectData(1);
+		}
+
 		private static void Connect(RTDServer server, int topicID, string[] strings) {
 			Array topic = strings;
 			bool getNewValues = true;
