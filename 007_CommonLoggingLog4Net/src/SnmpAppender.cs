@@ -541,13 +541,13 @@ namespace Common.Logging.Log4Net
             bool containsID = theLoggingEventCache.ContainsKey(id);
             DateTime expiry = containsID ? theLoggingEventCache[id].Item2.AddMinutes(1.0) : DateTime.MaxValue;
             DateTime now = DateTime.Now;
-            // Despite its name, true means the window for this ID is still open, that is, less
-            // than a minute has passed since it started.
-            bool isExpired = expiry > now;
+            // True while the window for this ID is open, that is, less than a minute has passed
+            // since it started.
+            bool isWindowOpen = expiry > now;
 
             if (theLog.IsDebugEnabled)
                 theLog.DebugFormat("[ShouldSendLoggingEvent] Expired: {0}; Cached: {1}; Expiry: {2}; Now: {3}; ID: {4}",
-                                   !isExpired,
+                                   !isWindowOpen,
                                    containsID,
                                    expiry,
                                    now,
@@ -556,7 +556,7 @@ namespace Common.Logging.Log4Net
             // Within an open window the count grows, but the window start is kept, so the window
             // runs a fixed minute from the first event. With the default limit of 10, counts 1 to
             // 10 are sent and counts 11 and above are dropped until the minute passes.
-            if (containsID && isExpired)
+            if (containsID && isWindowOpen)
             {
                 Tuple<string, DateTime, int> loggingEventCache = theLoggingEventCache[id];
                 int newCount = loggingEventCache.Item3 + 1;
