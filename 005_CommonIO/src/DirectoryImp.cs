@@ -2,8 +2,7 @@ using System;
 using System.IO;
 using System.Diagnostics.CodeAnalysis;
 
-using theLog = Common.Logging.ILog;
-using theLogManager = Common.Logging.LoggerManager;
+using Common.Logging;
 using System.Threading;
 
 namespace Common.IO
@@ -225,7 +224,7 @@ namespace Common.IO
 			}
 			return pathsToAddTo;
 		}
-		private static theLog theLog = new theLogManager().GetLogger(typeof(DirectoryImp));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(DirectoryImp));
 
 		/// <summary>
 		/// Matches the shape of Directory.GetFiles and Directory.GetDirectories so either can be

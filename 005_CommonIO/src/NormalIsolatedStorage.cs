@@ -1,6 +1,5 @@
 using System.IO.IsolatedStorage;
-using theLog = Common.Logging.ILog;
-using theLogManager = Common.Logging.LoggerManager;
+using Common.Logging;
 
 namespace Common.IO
 {
@@ -29,7 +28,7 @@ namespace Common.IO
 		}
 
 		#region members
-		private static theLog theLog = new theLogManager().GetLogger(typeof(NormalIsolatedStorage));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(NormalIsolatedStorage));
 		#endregion
 	}
 }

@@ -1,8 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Common.Framework;
-using theLog = Common.Logging.ILog;
-using theLogManager = Common.Logging.LoggerManager;
+using Common.Logging;
 
 namespace Common.IO
 {
@@ -47,7 +46,7 @@ namespace Common.IO
 			return itsValue;
 		}
 
-		private static theLog theLog = new theLogManager().GetLogger(typeof(SafePath));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(SafePath));
 		private static string[] theInvalidCharacters = new string[]
 		{
 			"\\",

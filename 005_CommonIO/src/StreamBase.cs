@@ -1,7 +1,6 @@
 using System;
 using System.IO;
-using theLog = Common.Logging.ILog;
-using theLogManager = Common.Logging.LoggerManager;
+using Common.Logging;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 
@@ -90,7 +89,7 @@ namespace Common.IO
 		}
 
 		#region members
-		private static theLog theLog = new theLogManager().GetLogger(typeof(StreamBase));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(StreamBase));
 		#endregion
 	}
 }

@@ -1,6 +1,5 @@
 using System;
-using theLog = Common.Logging.ILog;
-using theLogManager = Common.Logging.LoggerManager;
+using Common.Logging;
 
 namespace Common.IO
 {
@@ -24,7 +23,7 @@ namespace Common.IO
 		}
 		#endregion
 		#region members
-		private static theLog theLog = new theLogManager().GetLogger(typeof(StreamWriterFactory));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(StreamWriterFactory));
 		#endregion
 	}
 }

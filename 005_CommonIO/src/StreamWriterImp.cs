@@ -2,8 +2,7 @@ using System.IO;
 using System.Collections.Generic;
 using Common.Framework;
 
-using theLog = Common.Logging.ILog;
-using theLogManager = Common.Logging.LoggerManager;
+using Common.Logging;
 
 namespace Common.IO
 {
@@ -68,7 +67,7 @@ namespace Common.IO
 		}
 
 		#region members
-		private static theLog theLog = new theLogManager().GetLogger(typeof(StreamWriterImp));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(StreamWriterImp));
 		#endregion
 	}
 }

@@ -1,8 +1,7 @@
 using System.IO;
 using System.Security.Cryptography;
 using Common.Cryptography;
-using theLog = Common.Logging.ILog;
-using theLogManager = Common.Logging.LoggerManager;
+using Common.Logging;
 
 namespace Common.IO
 {
@@ -30,7 +29,7 @@ namespace Common.IO
 		}
 		#endregion
 		#region members
-		private static theLog theLog = new theLogManager().GetLogger(typeof(SymmetricCryptographyStream));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(SymmetricCryptographyStream));
 		#endregion
 	}
 }

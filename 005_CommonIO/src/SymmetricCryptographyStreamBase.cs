@@ -2,8 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using Common.Cryptography;
-using theLog = Common.Logging.ILog;
-using theLogManager = Common.Logging.LoggerManager;
+using Common.Logging;
 
 namespace Common.IO
 {
@@ -67,7 +66,7 @@ namespace Common.IO
 
 		#region members
 		private CryptoStream itsEncryptionStream;
-		private static theLog theLog = new theLogManager().GetLogger(typeof(SymmetricCryptographyStreamBase));
+		private static ILog theLog = new LoggerManager().GetLogger(typeof(SymmetricCryptographyStreamBase));
 		#endregion
 	}
 }
