@@ -41,18 +41,18 @@ namespace Common.Domain
                 roundedDownValue = decimalFactory.Create(
                     Math.Ceiling(newValue.Value));
 
-            IDecimal test1 = this.itsRoundToNumber * new DecimalOperand(roundedUpValue);
-            IDecimal test2 = this.itsRoundToNumber * new DecimalOperand(roundedDownValue);
+            IDecimal roundedUpCandidate = this.itsRoundToNumber * new DecimalOperand(roundedUpValue);
+            IDecimal roundedDownCandidate = this.itsRoundToNumber * new DecimalOperand(roundedDownValue);
 
             // Example with step 0.25: 1.125 gives candidates 1.25 and 1.00, both 0.125 away; the
             // tie returns 1.25. For -1.125 the mirror rule returns -1.25.
             if (valueToAdjustDO >= new DecimalOperand(new NormalDecimal(0m)) &&
-                new DecimalOperand(new DecimalOperand(test1) - valueToAdjustDO) <= new DecimalOperand(valueToAdjustDO - new DecimalOperand(test2)))
-                return test1.Value;
-            else if (valueToAdjustDO < new DecimalOperand(new NormalDecimal(0m)) && new DecimalOperand(new DecimalOperand(test2) - valueToAdjustDO) >= new DecimalOperand(valueToAdjustDO - new DecimalOperand(test1)))
-                return test1.Value;
+                new DecimalOperand(new DecimalOperand(roundedUpCandidate) - valueToAdjustDO) <= new DecimalOperand(valueToAdjustDO - new DecimalOperand(roundedDownCandidate)))
+                return roundedUpCandidate.Value;
+            else if (valueToAdjustDO < new DecimalOperand(new NormalDecimal(0m)) && new DecimalOperand(new DecimalOperand(roundedDownCandidate) - valueToAdjustDO) >= new DecimalOperand(valueToAdjustDO - new DecimalOperand(roundedUpCandidate)))
+                return roundedUpCandidate.Value;
             else
-                return test2.Value;
+                return roundedDownCandidate.Value;
         }
     }
 }

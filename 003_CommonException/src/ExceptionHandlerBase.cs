@@ -165,11 +165,11 @@ namespace Common.Exception
                 return CreateDisplayableError(displayableException);
 
             //Database exceptions
-            var hbmexception = ex as DatabaseException;
+            var databaseException = ex as DatabaseException;
             // The database message reaches the user unchanged under both production and
             // development handlers.
-            if (hbmexception != null)
-                return CreateDisplayableError(hbmexception.Message);
+            if (databaseException != null)
+                return CreateDisplayableError(databaseException.Message);
 
 
             //handle Version specific exceptions

@@ -84,11 +84,11 @@ namespace Common.Framework
     {
       if (log.IsTraceEnabled) log.Trace("[GetAssembly] called");
 
-      Assembly est = Assembly.GetEntryAssembly();
+      Assembly entryAssembly = Assembly.GetEntryAssembly();
       // GetEntryAssembly can return null, for example when called from unmanaged code, so this
       // falls back to the assembly that contains this class.
-      if (object.ReferenceEquals(est, null)) est = Assembly.GetExecutingAssembly();
-      return est;
+      if (object.ReferenceEquals(entryAssembly, null)) entryAssembly = Assembly.GetExecutingAssembly();
+      return entryAssembly;
     }
 
     protected virtual string GetProduct()

@@ -187,14 +187,14 @@ namespace Common.Framework
 			// retries counts down from itsRetryCount to 0, and the loop body runs itsRetryCount +
 			// 1 times.
 			int retries = itsRetryCount;
-			int retriesTmp;
+			int attemptIndex;
 
 			do
 			{
 
 				// Attempt index starting at 0. With itsRetryCount = 2, retries is 2, 1, 0, giving
 				// indexes 0, 1, 2.
-				retriesTmp = itsRetryCount - retries;
+				attemptIndex = itsRetryCount - retries;
 
 				try
 				{
@@ -212,7 +212,7 @@ namespace Common.Framework
 						workExceptionLst = new Dictionary<int, Exception>();
 
 					// Each attempt writes its own index, so entries are never overwritten.
-					workExceptionLst[retriesTmp] = fx;
+					workExceptionLst[attemptIndex] = fx;
 
 					// The between-retries call is skipped after the last attempt, since no retry
 					// follows it.
@@ -234,7 +234,7 @@ namespace Common.Framework
 
 							// A failure in the between-retries call is recorded under the index of
 							// the attempt that just failed, and the next attempt still runs.
-							sessionExceptionLst[retriesTmp] = fx2;
+							sessionExceptionLst[attemptIndex] = fx2;
 						}
 					}
 				}

@@ -482,9 +482,9 @@ namespace Common.Framework
             {
                 Monitor.Enter(
                     theAttemptedLocksStorageLock);
-                LockAndTime StoredLock;
-                if (theAttemptedLocksStorage.TryGetValue(objectToLockOn.ID, out StoredLock)
-                    && object.ReferenceEquals(StoredLock, lockInformation))
+                LockAndTime storedLock;
+                if (theAttemptedLocksStorage.TryGetValue(objectToLockOn.ID, out storedLock)
+                    && object.ReferenceEquals(storedLock, lockInformation))
                 {
                     theAttemptedLocksStorage.Remove(
                         objectToLockOn.ID);

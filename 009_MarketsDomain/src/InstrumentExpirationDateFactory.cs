@@ -479,17 +479,17 @@ namespace Markets.Domain
             date = new WeeklyContractDate(date.Date);
           }
           
-          String yo = date.Code;
+          String weekCode = date.Code;
 
           // The week marker picks the starting day of that week: W1 is the 1st, W2 the 8th, W3 the
           // 15th and W4 the 22nd. A code with none of these goes to the 29th.
-          if (yo.Contains("W1"))
+          if (weekCode.Contains("W1"))
             return new SimpleDate(date.Date.Value.Year, date.Date.Value.Month, 1);
-          else if (yo.Contains("W2"))
+          else if (weekCode.Contains("W2"))
             return new SimpleDate(date.Date.Value.Year, date.Date.Value.Month, 8);
-          else if (yo.Contains("W3"))
+          else if (weekCode.Contains("W3"))
             return new SimpleDate(date.Date.Value.Year, date.Date.Value.Month, 15);
-          else if (yo.Contains("W4"))
+          else if (weekCode.Contains("W4"))
             return new SimpleDate(date.Date.Value.Year, date.Date.Value.Month, 22);
 
           return new SimpleDate(date.Date.Value.Year, date.Date.Value.Month, 29);

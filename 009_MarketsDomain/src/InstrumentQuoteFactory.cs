@@ -30,14 +30,14 @@ namespace Markets.Domain {
 			IProduct commodity = new Product(productCode);
 			IContractDate code = new ContractDateFactory().Create(contractCode);
 			IDateTime termDate = new SimpleDateTime(contractTerminationDate);
-			IInstrumentExpirationDate icd = new InstrumentExpirationDate(termDate, code);
-			FutureInstrument instrument = new FutureInstrument(commodity, icd);
+			IInstrumentExpirationDate expirationDate = new InstrumentExpirationDate(termDate, code);
+			FutureInstrument instrument = new FutureInstrument(commodity, expirationDate);
 
 			// Turns the plain decimal price into the raw form that the quote expects.
-			IRawDecimal rawed = RawDecimalFactory.Instance.Create(futuresPrice);
+			IRawDecimal rawPrice = RawDecimalFactory.Instance.Create(futuresPrice);
 
 			// The quote is stamped with a new SimpleDate rather than with the termination date.
-			return new FutureInstrumentQuote(instrument, rawed, new SimpleDate());
+			return new FutureInstrumentQuote(instrument, rawPrice, new SimpleDate());
 		}
 
 		public virtual FutureInstrumentQuote Create(TrimmedAndUppercasedString productCode, IContractDate contractDate, IRawDecimal price) {

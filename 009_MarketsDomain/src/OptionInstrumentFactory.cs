@@ -30,9 +30,9 @@ namespace Markets.Domain {
 			try {
 				ContractDateFactory factory = new ContractDateFactory();
 				IContractDate code = factory.Create(contractCode);
-				IInstrumentExpirationDate omd = new InstrumentExpirationDate(new SimpleDateTime(terminationDate), code);
+				IInstrumentExpirationDate expirationDate = new InstrumentExpirationDate(new SimpleDateTime(terminationDate), code);
 
-				return new OptionInstrument(product, omd);
+				return new OptionInstrument(product, expirationDate);
 			} catch (Exception) {
 				theLog.ErrorFormat("Error creating OptionInstrument in OptionInstrumentFactory for {0}:{1}:{2}", optionCode, contractCode, terminationDate);
 				return new OptionInstrument(product, new ContractCodeInstrumentExpirationDate(new TrimmedAndUppercasedString(contractCode)));

@@ -100,9 +100,8 @@ namespace RTD.Remoting.WellKnown
         {
             // Uses the shorter topic constructor without product, contract or strike, and does not
             // consult Direction even though it is virtual.
-            var itsTopic = new RTDOutboundTopic(itsTopicId, new[] { "OUT", RequestType, itsDataField }) { Value = value };
-            IRTDMessage returnMessage = new SimpleMessage(itsTopic);
-            return returnMessage;
+            var topic = new RTDOutboundTopic(itsTopicId, new[] { "OUT", RequestType, itsDataField }) { Value = value };
+            return new SimpleMessage(topic);
         }
 
         public bool IsValidRTDRequest()

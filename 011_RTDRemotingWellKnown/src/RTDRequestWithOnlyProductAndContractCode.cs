@@ -104,23 +104,21 @@ namespace RTD.Remoting.WellKnown
             {
                 case RTDTopicFactory.Direction.OUT:
                     {
-                        RTDOutboundTopic itsTopic = new RTDOutboundTopic(itsTopicId, new[] { "OUT", RequestType, itsProductCode, itsContractCode, itsDataField })
+                        RTDOutboundTopic topic = new RTDOutboundTopic(itsTopicId, new[] { "OUT", RequestType, itsProductCode, itsContractCode, itsDataField })
                                                         {
                                                             Value = value
                                                         };
-                        IRTDMessage returnMessage = new SimpleMessage(itsTopic);
-                        return returnMessage;
+                        return new SimpleMessage(topic);
                     }
                 // Builds the same fields as the outbound branch and differs only in the topic
                 // class and the "IN" tag.
                 case RTDTopicFactory.Direction.IN:
                     {
-                        RTDInboundTopic itsTopic = new RTDInboundTopic(itsTopicId, new[] { "IN", RequestType, itsProductCode, itsContractCode, itsDataField })
+                        RTDInboundTopic topic = new RTDInboundTopic(itsTopicId, new[] { "IN", RequestType, itsProductCode, itsContractCode, itsDataField })
                                                      {
                                                          Value = value
                                                      };
-                        IRTDMessage returnMessage = new SimpleMessage(itsTopic);
-                        return returnMessage;
+                        return new SimpleMessage(topic);
                     }
                 // Reached only when Direction returns a value other than OUT or IN; the message
                 // embeds ToString, which reads Direction again.

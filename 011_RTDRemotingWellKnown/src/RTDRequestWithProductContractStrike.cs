@@ -117,9 +117,8 @@ namespace RTD.Remoting.WellKnown
         {
             // The strike is formatted with the current thread culture, so 12.5 becomes "12,5"
             // under a culture that uses a comma as its decimal separator.
-            RTDTopicBase itsTopic = new RTDOutboundTopic(TopicId, new[] { "OUT", RequestType, itsProductCode, itsContractCode, itsStrike.ToString(CultureInfo.CurrentCulture), itsDataField }) { Value = value };
-            IRTDMessage returnMessage = new SimpleMessage(itsTopic);
-            return returnMessage;
+            RTDTopicBase topic = new RTDOutboundTopic(TopicId, new[] { "OUT", RequestType, itsProductCode, itsContractCode, itsStrike.ToString(CultureInfo.CurrentCulture), itsDataField }) { Value = value };
+            return new SimpleMessage(topic);
         }
 
         public int TopicId
