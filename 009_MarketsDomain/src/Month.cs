@@ -1,6 +1,5 @@
 using System;
 using Common.Logging;
-using COLOG = Common.Logging;
 
  namespace Markets.Domain 
  {

@@ -5,7 +5,6 @@ using Common.Framework;
 using Common.Logging;
 using RTD.Remoting.WellKnown;
 
-using Logger = System.Diagnostics.Trace;
 
 namespace RTD.Remoting.Client {
 	/// <summary>
