@@ -11,7 +11,7 @@ namespace Common.Domain
 
         public DecimalRoundAdjuster(decimal roundToNumber)
         {
-            if (roundToNumber < (decimal)0)
+            if (roundToNumber < 0)
                 throw new ArgumentException("Cannot pass a negative number to the constructor.");
 
             this.itsRoundToNumber = new DecimalOperand(new DecimalFactory().Create(roundToNumber));
@@ -25,7 +25,7 @@ namespace Common.Domain
             DecimalFactory decimalFactory = new DecimalFactory();
 
             // A step of zero disables rounding and returns the input unchanged.
-            if ((decimal)this.itsRoundToNumber.Value.Value == 0)
+            if (this.itsRoundToNumber.Value.Value == 0)
                 return valueToAdjust;
 
             IDecimal newValue = (valueToAdjustDO / this.itsRoundToNumber);

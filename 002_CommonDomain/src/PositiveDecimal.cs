@@ -26,7 +26,7 @@ namespace Common.Domain
 		{
 			if (theLog.IsTraceEnabled) theLog.Trace("[PositiveDecimal(decimal value)] called");
 
-			if (value <= (decimal)0)
+			if (value <= 0)
 				throw new DomainException(string.Format("Cannot use a number that is not positive ({0}) to create the decimal.", value));
 		}
 

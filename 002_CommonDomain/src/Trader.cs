@@ -101,8 +101,7 @@ namespace Common.Domain
             // as the same trader.
             if ( object.ReferenceEquals( obj, null ) )
                 return false;
-            // The cast to IUID decides which Equals overload of the name type is called.
-            return this.Name.Equals( (IUID)obj.Name );
+            return this.Name.Equals( obj.Name );
         }
         #endregion
 

@@ -27,7 +27,7 @@ namespace Common.Domain
 		{
 			if (theLog.IsTraceEnabled) theLog.Trace("CannotBeZeroDecimal(decimal value) called");
 
-			if (value < (decimal)0)
+			if (value < 0)
 				throw new DomainException(string.Format("Cannot use a negative number ({0}) to create the decimal.", value));
 		}
 
@@ -37,7 +37,7 @@ namespace Common.Domain
 			if (theLog.IsTraceEnabled) theLog.Trace("CannotBeZeroDecimal(double value) called");
 
 			// NaN compares false here, so it passes this check.
-			if (value < (double)0)
+			if (value < 0)
 				throw new DomainException(string.Format("Cannot use a negative number ({0}) to create the decimal.", value));
 		}
 		

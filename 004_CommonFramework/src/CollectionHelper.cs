@@ -33,9 +33,7 @@ namespace Common.Framework
 		public static void AddDistinct<T, U>(IDictionary<T, IList<U>> dictionary, T key, U item)
 		{
 			if (theLog.IsTraceEnabled) theLog.Trace("[AddDistinct] called");
-			// The cast assumes the stored IList also implements ICollection<U>, which List<U>
-			// does. Another IList implementation without it would fail the cast.
-			if (dictionary.ContainsKey(key)) AddDistinct((ICollection<U>)dictionary[key], item);
+			if (dictionary.ContainsKey(key)) AddDistinct(dictionary[key], item);
 			else dictionary[key] = new List<U>() { item };
 		}
 

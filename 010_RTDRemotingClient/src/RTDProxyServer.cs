@@ -252,10 +252,9 @@ namespace RTD.Remoting.Client {
 				theServer = null;
 			} // end if ()
 
-			// Flush first so buffered log events are sent before the appender is disposed. The
-			// cast fails unless RemoteAppender derives from BufferingAppenderSkeleton.
+			// Flush first so buffered log events are sent before the appender is disposed.
 			if (!ReferenceEquals(itsRemoteAppender, null)) {
-				((log4net.Appender.BufferingAppenderSkeleton) itsRemoteAppender).Flush();
+				itsRemoteAppender.Flush();
 				itsRemoteAppender.Dispose();
 				itsRemoteAppender = null;
 			} // end if ()
