@@ -16,8 +16,7 @@ namespace Common.Domain
 		public virtual IDecimal Convert(string value)
 		{
 			if (log.IsTraceEnabled) log.Trace ("[Convert] called");
-			DecimalFactory factory = new DecimalFactory();
-			return factory.Create(decimal.Parse(value));
+			return new DecimalFactory().Create(decimal.Parse(value));
 		}
 
 		#endregion

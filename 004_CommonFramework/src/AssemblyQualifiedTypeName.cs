@@ -48,8 +48,7 @@ namespace Common.Framework
 			if (theLog.IsTraceEnabled) theLog.Trace("[Equals] called");
 			// Only the combined Value strings are compared, so the separate type and assembly
 			// parts play no part of their own; a null argument gives false.
-			bool result = !object.ReferenceEquals(null, other) && object.Equals(other.Value, this.Value);
-			return result;
+			return !object.ReferenceEquals(null, other) && object.Equals(other.Value, this.Value);
 		}
 		
 		public override bool Equals(object other)
@@ -64,8 +63,7 @@ namespace Common.Framework
 			if (theLog.IsTraceEnabled) theLog.Trace("[GetHashCode] called");
 			// The hash comes from the same Value that equality uses, which keeps the two
 			// consistent.
-			int result = this.Value.GetHashCode();
-			return result;
+			return this.Value.GetHashCode();
 		}
 		
 		public override string ToString()

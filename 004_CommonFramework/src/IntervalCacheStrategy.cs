@@ -77,9 +77,7 @@ namespace Common.Framework
 			// Integer division drops the fraction: with a 5 second interval, 4999 ms gives 4 and
 			// no refresh, while 5000 ms gives 5 and a refresh.
 			var delta = itsTimeHelper.CalculateMillisecondsPassed(lastTime, itsTimeHelper.Now) / 1000;
-			var returnValue = delta >= RetrieveIntervalInSeconds;
-			
-			return returnValue;
+			return delta >= RetrieveIntervalInSeconds;
 		}
 
 		protected virtual Boolean IsNullStateAndHasNotBeenPassedSinceRetrieveTimeInMilliseconds(TState state)

@@ -33,8 +33,7 @@ namespace Common.Framework
         {
             // The parameters are copied into a new list, so later changes to the list do not reach
             // the caller's array.
-            List<T> localList = new List<T>(parameters);
-            return localList;
+            return new List<T>(parameters);
         }
 
         /// <summary>

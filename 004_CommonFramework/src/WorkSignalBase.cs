@@ -85,9 +85,7 @@ namespace Common.Framework
 
                 // A timeout returns false, just as disposal does, so callers cannot tell the two
                 // apart from the result.
-                var success = this.WaitHandle.WaitOne(timeoutInMilliseconds, false);
-
-                return success;
+                return this.WaitHandle.WaitOne(timeoutInMilliseconds, false);
             }
             catch (ObjectDisposedException ex)
             {

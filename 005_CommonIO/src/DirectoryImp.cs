@@ -138,8 +138,7 @@ namespace Common.IO
 			if ( theLog.IsDebugEnabled ) theLog.DebugFormat("[GetFiles] passed directoryPath of {0}", directoryPath);
 			if ( this.Exists(directoryPath) == false )
 				return new PathCollection();
-			PathCollection files = this.InternalGetPathsRecursively(directoryPath, new PathCollection(), Directory.GetFiles);
-			return files;
+			return this.InternalGetPathsRecursively(directoryPath, new PathCollection(), Directory.GetFiles);
 		}
 
 		/// <summary>
@@ -153,8 +152,7 @@ namespace Common.IO
 			if ( theLog.IsDebugEnabled ) theLog.DebugFormat("[GetFilesRecursively(string directoryPath, string filePattern)] passed directoryPath: {0}; filePattern: {1}", directoryPath, searchPattern);
 			if ( this.Exists(directoryPath) == false )
 				return new PathCollection();
-			PathCollection files = this.InternalGetPathsRecursively(directoryPath, new PathCollection(), searchPattern, Directory.GetFiles);
-			return files;
+			return this.InternalGetPathsRecursively(directoryPath, new PathCollection(), searchPattern, Directory.GetFiles);
 		}
 		#endregion
 

@@ -95,9 +95,7 @@ namespace Common.Logging
 
       XPathDocument document = new XPathDocument(XmlReader.Create(new StringReader(xml), settings));
       XPathNavigator navigator = document.CreateNavigator();
-      XPathNodeIterator iterator = navigator.Select("/items/item");
-
-      return iterator;
+      return navigator.Select("/items/item");
     }
   }
 }

@@ -37,9 +37,7 @@ namespace Markets.Domain
 
                 // Product and expiry go through unchecked, so any validation is left to the
                 // instrument constructors.
-                IInstrument to_return_copy = new OptionInstrument(product, expiry);
-
-                to_return = to_return_copy;
+                to_return = new OptionInstrument(product, expiry);
             }
             else {
                 to_return = new FutureInstrument(product, expiry);

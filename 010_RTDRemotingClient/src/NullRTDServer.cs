@@ -111,8 +111,7 @@ namespace RTD.Remoting.Client
             if (theLog.IsTraceEnabled) theLog.Trace("[RefreshData] called");
 
             topicCount = 0;
-            object[,] data = new object[2, topicCount];
-            return data;
+            return new object[2, topicCount];
         }
 
         /// <summary>

@@ -150,8 +150,7 @@ namespace RTD.Remoting.WellKnown
             {
                 // Matches Equals by hashing only the data field, XORed with 397; a null field
                 // hashes to 397.
-                int hashCode = 397 ^ (itsDataField != null ? itsDataField.GetHashCode() : 0);
-                return hashCode;
+                return 397 ^ (itsDataField != null ? itsDataField.GetHashCode() : 0);
             }
         }
 
