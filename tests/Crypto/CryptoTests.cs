@@ -7,7 +7,7 @@ namespace Tests.Crypto
 
   public class CryptoTests
   {
-    /// <summary>C1: StringEncryption encrypts to Base64 through RijndaelAlgorithm and decrypts it back.</summary>
+    /// <summary>StringEncryption encrypts to Base64 through RijndaelAlgorithm and decrypts it back.</summary>
     [Fact]
     public void StringEncryptionRoundTripsTextUnderItsSecret()
     {
@@ -29,7 +29,7 @@ namespace Tests.Crypto
       }
     }
 
-    /// <summary>C2: a subject that no valid certificate in the store carries gives CertificateNotFoundException.</summary>
+    /// <summary>A subject that no valid certificate in the store carries gives CertificateNotFoundException.</summary>
     [Fact]
     public void CertificateRepositoryThrowsWhenNoCertificateMatches()
     {

@@ -15,11 +15,11 @@ namespace Tests.Domain
     using Xunit;
 
     /// <summary>
-    /// Common.Domain: one test per job D1-D10.
+    /// Common.Domain: one test per job.
     /// </summary>
     public class DomainTests
     {
-        /// <summary>D1: no number gives the NaN marker, whose value maps back to it; arithmetic, rounding, shifting, display.</summary>
+        /// <summary>No number gives the NaN marker, whose value maps back to it; arithmetic, rounding, shifting, display.</summary>
         [Fact]
         public void DecimalsCarryNotANumberInsteadOfExceptions()
         {
@@ -35,7 +35,7 @@ namespace Tests.Domain
             Assert.Equal(1.5m.ToString(), new StripZerosDecimal(new NormalDecimal(1.50m), 2).ToString());
         }
 
-        /// <summary>D2: factories give NaN for sentinels and bad text; range rules reject values; NaN integers sort lowest.</summary>
+        /// <summary>Factories give NaN for sentinels and bad text; range rules reject values; NaN integers sort lowest.</summary>
         [Fact]
         public void NumbersKeepTheirRangeRules()
         {
@@ -50,7 +50,7 @@ namespace Tests.Domain
             Assert.Equal(0, NotANumberInteger.Instance.CompareTo((object)NotANumberInteger.Instance));
         }
 
-        /// <summary>D3: the last digits of a tick price are a fraction of the denominator, or of halves of it.</summary>
+        /// <summary>The last digits of a tick price are a fraction of the denominator, or of halves of it.</summary>
         [Fact]
         public void FractionalPricesBecomeDecimals()
         {
@@ -74,7 +74,7 @@ namespace Tests.Domain
             }
         }
 
-        /// <summary>D4: strings compare by value; identifiers with equal values meet as dictionary keys.</summary>
+        /// <summary>Strings compare by value; identifiers with equal values meet as dictionary keys.</summary>
         [Fact]
         public void StringsAndIdentifiersCompareByValue()
         {
@@ -89,7 +89,7 @@ namespace Tests.Domain
             Assert.Throws<ArgumentException>(() => new IntUID(-1));
         }
 
-        /// <summary>D5: credentials are trimmed and copied through the impersonating factory; a token verifies its data.</summary>
+        /// <summary>Credentials are trimmed and copied through the impersonating factory; a token verifies its data.</summary>
         [Fact]
         public void CredentialsAndTokens()
         {
@@ -103,7 +103,7 @@ namespace Tests.Domain
             Assert.Throws<ArgumentException>(() => new SecurityToken(token, new byte[] { 8 }));
         }
 
-        /// <summary>D6: date ranges list, contain and overlap days; the daily counter counts from 0.</summary>
+        /// <summary>Date ranges list, contain and overlap days; the daily counter counts from 0.</summary>
         [Fact]
         public void DatesRangesAndDailyCounter()
         {
@@ -117,7 +117,7 @@ namespace Tests.Domain
             Assert.Equal(1, counter.Next);
         }
 
-        /// <summary>D7: a source's id is read back from the encrypted application-information file.</summary>
+        /// <summary>A source's id is read back from the encrypted application-information file.</summary>
         [Fact]
         public void ApplicationInformationFileIsDecrypted()
         {
@@ -144,7 +144,7 @@ namespace Tests.Domain
             }
         }
 
-        /// <summary>D8: the executor runs a command on its own thread, stamping its execution time.</summary>
+        /// <summary>The executor runs a command on its own thread, stamping its execution time.</summary>
         [Fact]
         public void CommandExecutorRunsCommands()
         {
@@ -164,7 +164,7 @@ namespace Tests.Domain
             }
         }
 
-        /// <summary>D9: a user asking again within the configured seconds is refused, whichever id type names them.</summary>
+        /// <summary>A user asking again within the configured seconds is refused, whichever id type names them.</summary>
         [Fact]
         public void ServiceAccessIsThrottledPerUser()
         {
@@ -178,7 +178,7 @@ namespace Tests.Domain
             Assert.True(manager.Validate(new StringUID("ALICE"), now.AddSeconds(1)));
         }
 
-        /// <summary>D10: SettingsHelper finds the Common.Domain converter for each type by name; money compares by amount.</summary>
+        /// <summary>SettingsHelper finds the Common.Domain converter for each type by name; money compares by amount.</summary>
         [Fact]
         public void SettingsConvertAndMoneyCompares()
         {

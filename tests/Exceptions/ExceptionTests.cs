@@ -9,7 +9,7 @@ namespace Tests.Exceptions
 
   public class ExceptionTests
   {
-    /// <summary>E1: known errors look the same under every handler; the rest differ between production and development.</summary>
+    /// <summary>Known errors look the same under every handler; the rest differ between production and development.</summary>
     [Fact]
     public void HandlersTurnExceptionsIntoDisplayableErrors()
     {
@@ -40,7 +40,7 @@ namespace Tests.Exceptions
       Assert.IsType<ProductionExceptionHandler>(ExceptionHandlerFactory.Handler);
     }
 
-    /// <summary>E1: only a password-expiration AuthorizationException that the caller resolves is swallowed.</summary>
+    /// <summary>Only a password-expiration AuthorizationException that the caller resolves is swallowed.</summary>
     [Fact]
     public void AuthorizationExceptionHandlerRethrowsUnlessPasswordExpiryIsResolved()
     {
@@ -54,7 +54,7 @@ namespace Tests.Exceptions
       Assert.Throws<AuthorizationException>(() => handler.Handle(new AuthorizationException("Access denied"), ex => true));
     }
 
-    /// <summary>E2: business and validation errors are collected, removed and carried as one message.</summary>
+    /// <summary>Business and validation errors are collected, removed and carried as one message.</summary>
     [Fact]
     public void ErrorCollectionsCarryTheirErrorsIntoTheExceptionMessage()
     {

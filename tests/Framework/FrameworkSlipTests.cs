@@ -6,7 +6,7 @@ namespace Tests.Framework
   using Xunit;
 
   /// <summary>
-  /// Faults that gave wrong results on Common.Framework's jobs.
+  /// Edge cases of Common.Framework's jobs: queues and processors that are disposed or fail, and the autumn daylight-saving change.
   /// </summary>
   public class FrameworkSlipTests
   {
@@ -21,7 +21,7 @@ namespace Tests.Framework
     }
 
     /// <summary>
-    /// F1: a disposed, empty WaitableQueue refuses Dequeue instead of recursing until the stack
+    /// A disposed, empty WaitableQueue refuses Dequeue instead of recursing until the stack
     /// overflows, and a processor disposed from its own worker lets that worker end.
     /// </summary>
     [Fact]
@@ -35,7 +35,7 @@ namespace Tests.Framework
 
       EndSignallingThreadFactory factory = new EndSignallingThreadFactory();
       SimpleQueueProcessor<string> processor = null;
-      processor = new SimpleQueueProcessor<string>("F1-self-dispose", factory, item => processor.Dispose());
+      processor = new SimpleQueueProcessor<string>("self-dispose", factory, item => processor.Dispose());
       processor.Add("stop");
       Assert.True(factory.Ended.WaitOne(5000));
 
@@ -50,7 +50,7 @@ namespace Tests.Framework
       }
     }
 
-    /// <summary>F6: across the autumn change the daylight-saving helper counts the elapsed hours once, and adds the hour only to a time in the repeated hour.</summary>
+    /// <summary>Across the autumn change the daylight-saving helper counts the elapsed hours once, and adds the hour only to a time in the repeated hour.</summary>
     [Fact]
     public void DaylightSavingHelperCountsTheAutumnHourOnce()
     {

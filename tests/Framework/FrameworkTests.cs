@@ -11,11 +11,11 @@ namespace Tests.Framework
   using Xunit;
 
   /// <summary>
-  /// One test a job of Common.Framework (F1-F12), through its own classes.
+  /// One test a job of Common.Framework, through its own classes.
   /// </summary>
   public class FrameworkTests
   {
-    /// <summary>F1: a SimpleQueueProcessor hands every added item, in order, to its delegate on a background thread.</summary>
+    /// <summary>A SimpleQueueProcessor hands every added item, in order, to its delegate on a background thread.</summary>
     [Fact]
     public void QueueProcessorWorksThroughAddedItemsInOrderOnItsOwnThread()
     {
@@ -23,7 +23,7 @@ namespace Tests.Framework
       int callerThread = Thread.CurrentThread.ManagedThreadId;
       int workerThread = callerThread;
       CountdownEvent countdown = new CountdownEvent(3);
-      using (SimpleQueueProcessor<string> processor = new SimpleQueueProcessor<string>("F1", new BackgroundThreadFactory(),
+      using (SimpleQueueProcessor<string> processor = new SimpleQueueProcessor<string>("in order", new BackgroundThreadFactory(),
         item => { done.Add(item); workerThread = Thread.CurrentThread.ManagedThreadId; countdown.Signal(); }))
       {
         processor.Add("a");
@@ -35,11 +35,11 @@ namespace Tests.Framework
       Assert.NotEqual(callerThread, workerThread);
     }
 
-    /// <summary>F2: a SynchronizationLock keeps another thread out until it is disposed.</summary>
+    /// <summary>A SynchronizationLock keeps another thread out until it is disposed.</summary>
     [Fact]
     public void SynchronizationLockKeepsOtherThreadsOutUntilDisposed()
     {
-      SynchronizationLockObject lockObject = new SynchronizationLockObject("F2");
+      SynchronizationLockObject lockObject = new SynchronizationLockObject("lock");
       ManualResetEvent entered = new ManualResetEvent(false);
       Thread other = new Thread(() => { using (new SynchronizationLock(lockObject)) entered.Set(); });
       using (new SynchronizationLock(lockObject))
@@ -50,12 +50,12 @@ namespace Tests.Framework
       Assert.True(entered.WaitOne(5000));
     }
 
-    /// <summary>F3: the Timer raises Elapsed, and the JobScheduler runs its job again on each interval.</summary>
+    /// <summary>The Timer raises Elapsed, and the JobScheduler runs its job again on each interval.</summary>
     [Fact]
     public void TimerElapsesAndJobSchedulerRunsTheJobRepeatedly()
     {
       ManualResetEvent elapsed = new ManualResetEvent(false);
-      using (Common.Framework.Timer timer = new Common.Framework.Timer(50, "F3", (sender, e) => elapsed.Set()))
+      using (Common.Framework.Timer timer = new Common.Framework.Timer(50, "timer", (sender, e) => elapsed.Set()))
       {
         timer.Start();
         Assert.True(elapsed.WaitOne(5000));
@@ -63,7 +63,7 @@ namespace Tests.Framework
 
       // The first run is immediate, the second comes from the schedule.
       CountdownEvent runs = new CountdownEvent(2);
-      JobScheduler scheduler = new JobScheduler("F3", new IntervalScheduleGenerator(false, TimeSpan.FromMilliseconds(200)),
+      JobScheduler scheduler = new JobScheduler("scheduler", new IntervalScheduleGenerator(false, TimeSpan.FromMilliseconds(200)),
         new DirectInvocationStrategy(), () => { if (runs.CurrentCount > 0) runs.Signal(); }, true);
       scheduler.Start();
       Assert.Equal(1, runs.CurrentCount);
@@ -73,7 +73,7 @@ namespace Tests.Framework
       scheduler.Dispose();
     }
 
-    /// <summary>F4: settings come from the .config; an override set in memory is read back, and the file's values still read.</summary>
+    /// <summary>Settings come from the .config; an override set in memory is read back, and the file's values still read.</summary>
     [Fact]
     public void OverridableSettingsReadTheFileAndTheirOverrides()
     {
@@ -81,17 +81,17 @@ namespace Tests.Framework
       string manager = settings.Get("Common.Logging.LoggerManager");
       Assert.StartsWith("Common.Logging.Log4Net.LoggerManager", manager);
 
-      settings.Set("F4", "overridden");
-      Assert.Equal("overridden", settings.Get("F4"));
+      settings.Set("Tests.Framework.Override", "overridden");
+      Assert.Equal("overridden", settings.Get("Tests.Framework.Override"));
       Assert.Equal(manager, settings.Get("Common.Logging.LoggerManager"));
-      Assert.Null(new OverridableConfigurationSettings().Get("F4"));
+      Assert.Null(new OverridableConfigurationSettings().Get("Tests.Framework.Override"));
     }
 
-    /// <summary>F5: CompressedFileRepository keeps files compressed and hands back each path with its text.</summary>
+    /// <summary>CompressedFileRepository keeps files compressed and hands back each path with its text.</summary>
     [Fact]
     public void CompressedFileRepositoryGivesBackEachFileWithItsText()
     {
-      string folder = Path.Combine(Path.GetTempPath(), "F5-" + Guid.NewGuid());
+      string folder = Path.Combine(Path.GetTempPath(), "repository-" + Guid.NewGuid());
       Directory.CreateDirectory(folder);
       try
       {
@@ -112,7 +112,7 @@ namespace Tests.Framework
       }
     }
 
-    /// <summary>F6: a zone's display name gives the zone from the built-in table, without the OS's zone ids.</summary>
+    /// <summary>A zone's display name gives the zone from the built-in table, without the OS's zone ids.</summary>
     [Fact]
     public void TimeZoneFactoryFindsZonesByDisplayAndStandardName()
     {
@@ -121,7 +121,7 @@ namespace Tests.Framework
       Assert.Equal(alaska, new TimeZoneFactory().CreateFromStandardName(alaska.StandardName));
     }
 
-    /// <summary>F7: RetrieverCache calls its retriever again only when the strategy asks for a refresh.</summary>
+    /// <summary>RetrieverCache calls its retriever again only when the strategy asks for a refresh.</summary>
     [Fact]
     public void RetrieverCacheRetrievesAgainOnlyWhenTheStrategySaysSo()
     {
@@ -135,7 +135,7 @@ namespace Tests.Framework
       Assert.Equal("k2", cache.RetrieveValue("k"));
     }
 
-    /// <summary>F8: ReplacementManager hands "code:key" to the strategy with that code.</summary>
+    /// <summary>ReplacementManager hands "code:key" to the strategy with that code.</summary>
     [Fact]
     public void ReplacementManagerReplacesThroughTheStrategyNamedByTheCode()
     {
@@ -147,7 +147,7 @@ namespace Tests.Framework
       Assert.Throws<UnrecognizedCodeException>(() => manager.Replace("other:desk"));
     }
 
-    /// <summary>F9: collection and string helpers, including IsEmpty for arrays and sets and a full-length SHA-1.</summary>
+    /// <summary>Collection and string helpers, including IsEmpty for arrays and sets and a full-length SHA-1.</summary>
     [Fact]
     public void CollectionAndStringHelpersAnswer()
     {
@@ -160,7 +160,7 @@ namespace Tests.Framework
       Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", HashCode.Generate(new MemoryStream(Encoding.ASCII.GetBytes("abc"))));
     }
 
-    /// <summary>F10: RetryInvocationStrategy tries again after a failure; SafeRaise logs and swallows what a method throws.</summary>
+    /// <summary>RetryInvocationStrategy tries again after a failure; SafeRaise logs and swallows what a method throws.</summary>
     [Fact]
     public void RetryStrategyRetriesAndSafeRaiseSwallowsFailures()
     {
@@ -178,7 +178,7 @@ namespace Tests.Framework
       public DataTable tableOrders;
     }
 
-    /// <summary>F11: the replacing merger moves a filled source table into the target, typed field included.</summary>
+    /// <summary>The replacing merger moves a filled source table into the target, typed field included.</summary>
     [Fact]
     public void DataSetMergerReplacesTheTargetTableAndItsTypedField()
     {
@@ -197,7 +197,7 @@ namespace Tests.Framework
       Assert.Empty(source.Tables);
     }
 
-    /// <summary>F12: NormalApplication starts a program and hands back its process.</summary>
+    /// <summary>NormalApplication starts a program and hands back its process.</summary>
     [Fact]
     public void NormalApplicationStartsAProcessThatCanBeWaitedOn()
     {

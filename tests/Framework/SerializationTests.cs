@@ -7,7 +7,7 @@ namespace Tests.Framework
   using Xunit;
 
   /// <summary>
-  /// F5, the Common.Serialization part: one binary format and one compression for every user.
+  /// Common.Serialization, which CompressedFileRepository uses: one binary format and one compression for every user.
   /// </summary>
   public class SerializationTests
   {

@@ -36,7 +36,7 @@ namespace Tests.IO
       return bytes;
     }
 
-    /// <summary>I1: file storages persist, list and read back text, bytes and objects.</summary>
+    /// <summary>File storages persist, list and read back text, bytes and objects.</summary>
     [Fact]
     public void FileStoragePersistsListsAndReadsBack()
     {
@@ -63,7 +63,7 @@ namespace Tests.IO
       Directory.Delete(temporary.Path);
     }
 
-    /// <summary>I2: isolated storage confined to a subfolder writes, lists, reads back and deletes.</summary>
+    /// <summary>Isolated storage confined to a subfolder writes, lists, reads back and deletes.</summary>
     [Fact]
     public void IsolatedStorageKeepsFilesInItsSubfolder()
     {
@@ -90,7 +90,7 @@ namespace Tests.IO
       Assert.ThrowsAny<Exception>(() => new UnconstrainedIsolatedStorageFileStream("No.Such.Assembly", "prefs.dat", FileMode.Open, FileAccess.Read));
     }
 
-    /// <summary>I3: SymmetricCryptographyStream encrypts what is written and decrypts it when read with the same secret.</summary>
+    /// <summary>SymmetricCryptographyStream encrypts what is written and decrypts it when read with the same secret.</summary>
     [Fact]
     public void SymmetricCryptographyStreamWritesAndReadsBack()
     {
@@ -110,7 +110,7 @@ namespace Tests.IO
         Assert.ThrowsAny<CryptographicException>(() => stream.Read());
     }
 
-    /// <summary>I4: StreamHelper reads a stream to its end even when a read returns fewer bytes than asked.</summary>
+    /// <summary>StreamHelper reads a stream to its end even when a read returns fewer bytes than asked.</summary>
     [Fact]
     public void StreamHelperReadsPastShortReads()
     {
@@ -120,7 +120,7 @@ namespace Tests.IO
         Assert.Equal(5000, stream.Read().Count);
     }
 
-    /// <summary>I4: the reader and writer factories, StringStream and MemoryStreamImp.</summary>
+    /// <summary>The reader and writer factories, StringStream and MemoryStreamImp.</summary>
     [Fact]
     public void ReadersWritersAndStreamsWrapTheirSources()
     {
@@ -150,7 +150,7 @@ namespace Tests.IO
       }
     }
 
-    /// <summary>I5: a change in the watched directory tells the cache strategy to refresh.</summary>
+    /// <summary>A change in the watched directory tells the cache strategy to refresh.</summary>
     [Fact]
     public void DirectoryWatcherMakesTheCacheStrategyRefresh()
     {
@@ -172,7 +172,7 @@ namespace Tests.IO
       }
     }
 
-    /// <summary>I6: safe names, environment tokens, protected paths and path collections.</summary>
+    /// <summary>Safe names, environment tokens, protected paths and path collections.</summary>
     [Fact]
     public void PathHelpersMakePathsSafe()
     {
@@ -199,7 +199,7 @@ namespace Tests.IO
       Assert.Throws<ArgumentException>(() => paths.Add(null));
     }
 
-    /// <summary>I6: the write probe leaves files as they were; a hard link needs an existing target and a free name.</summary>
+    /// <summary>The write probe leaves files as they were; a hard link needs an existing target and a free name.</summary>
     [Fact]
     public void WriteAccessCheckerAndHardFileLinkCheckTheirPaths()
     {

@@ -36,7 +36,7 @@ namespace Tests.Logging
 
   public class LoggingTests
   {
-    /// <summary>G1: the appSetting names the log4net manager; a logger made before configuration logs once configured.</summary>
+    /// <summary>The appSetting names the log4net manager; a logger made before configuration logs once configured.</summary>
     [Fact]
     public void LoggerFromTheConfiguredManagerLogsThroughLog4NetOnceConfigured()
     {
@@ -47,16 +47,16 @@ namespace Tests.Logging
 
       MemoryAppender appender = MemoryLog.Configure();
       Assert.True(log.IsInfoEnabled);
-      log.InfoFormat("hello {0}", "G1");
+      log.InfoFormat("hello {0}", "log4net");
       log.Error("failed", new InvalidOperationException("boom"));
 
       LoggingEvent[] events = appender.GetEvents();
-      Assert.Equal("hello G1", events[0].RenderedMessage);
+      Assert.Equal("hello log4net", events[0].RenderedMessage);
       Assert.Equal(Level.Error, events[1].Level);
       Assert.IsType<InvalidOperationException>(events[1].ExceptionObject);
     }
 
-    /// <summary>G1: without the appSetting every logger is a DummyLogger.</summary>
+    /// <summary>Without the appSetting every logger is a DummyLogger.</summary>
     [Fact]
     public void WithoutTheSettingTheDummyLoggerIsUsed()
     {
@@ -80,7 +80,7 @@ namespace Tests.Logging
       AppDomain.CurrentDomain.SetData("logger", new LoggerManager().GetLogger("any").GetType().FullName);
     }
 
-    /// <summary>G2: unique, composite and matching-string strategies over log4net events.</summary>
+    /// <summary>Unique, composite and matching-string strategies over log4net events.</summary>
     [Fact]
     public void FilterStrategiesDecideWhichEventsAreLogged()
     {
@@ -116,7 +116,7 @@ namespace Tests.Logging
       return new LoggingEventWrapper(new LoggingEvent(typeof(LoggingTests), log4net.LogManager.GetRepository(), "test", Level.Warn, message, exception));
     }
 
-    /// <summary>G3: level setters change existing loggers at run time and reset them.</summary>
+    /// <summary>Level setters change existing loggers at run time and reset them.</summary>
     [Fact]
     public void LogLevelSettersChangeLevelsAtRunTime()
     {
@@ -137,7 +137,7 @@ namespace Tests.Logging
       Assert.True(other.IsDebugEnabled);
     }
 
-    /// <summary>G5: ExceptionMatchFilter decides on the exception text; ConfigurationSectionInformation finds a section's file.</summary>
+    /// <summary>ExceptionMatchFilter decides on the exception text; ConfigurationSectionInformation finds a section's file.</summary>
     [Fact]
     public void ExceptionMatchFilterAndSectionInformation()
     {
@@ -163,7 +163,7 @@ namespace Tests.Logging
       return new LoggingEvent(typeof(LoggingTests), log4net.LogManager.GetRepository(), "test", Level.Error, "message", exception);
     }
 
-    /// <summary>G6: trace output goes to a text file or into the log; call stacks and host name.</summary>
+    /// <summary>Trace output goes to a text file or into the log; call stacks and host name.</summary>
     [Fact]
     public void TraceOutputReachesFileAndLog()
     {

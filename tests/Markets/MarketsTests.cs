@@ -13,13 +13,13 @@ namespace Tests.Markets
     using Xunit;
 
     /// <summary>
-    /// Markets.Domain: one test per job M1-M8.
+    /// Markets.Domain: one test per job.
     /// </summary>
     public class MarketsTests
     {
         private static readonly ContractDateFactory theContracts = new ContractDateFactory();
 
-        /// <summary>M1: every code shape parses to its kind; month codes; front-month matching; ordering.</summary>
+        /// <summary>Every code shape parses to its kind; month codes; front-month matching; ordering.</summary>
         [Fact]
         public void ContractCodesParseIntoTheirKinds()
         {
@@ -64,7 +64,7 @@ namespace Tests.Markets
             Assert.True(new ContractDateComparer().Compare(NullContractDate.Instance, monthly) > 0);
         }
 
-        /// <summary>M2: factories, expirations, quotes, collection queries and the base underlying future.</summary>
+        /// <summary>Factories, expirations, quotes, collection queries and the base underlying future.</summary>
         [Fact]
         public void InstrumentsAreBuiltQueriedAndTracedToTheirBaseFuture()
         {
@@ -98,7 +98,7 @@ namespace Tests.Markets
             Assert.Same(future, finder.FindBaseUnderlyingInstrument(option));
         }
 
-        /// <summary>M3: a futures price moves by a change or is set; a strike ladder centres on the increment and drops zero.</summary>
+        /// <summary>A futures price moves by a change or is set; a strike ladder centres on the increment and drops zero.</summary>
         [Fact]
         public void FuturesParametersChangeAndStrikeLaddersAreBuilt()
         {
@@ -116,7 +116,7 @@ namespace Tests.Markets
             Assert.Equal(new[] { -5m, 5m }, new StrikeRange(new NormalDecimal(1m), new PositiveDecimal(5m), new PositiveInteger(3)).Strikes.Select(s => s.Value));
         }
 
-        /// <summary>M4: diff is target minus this; volatility copies with the offset; months to fit to settlements.</summary>
+        /// <summary>Diff is target minus this; volatility copies with the offset; months to fit to settlements.</summary>
         [Fact]
         public void OptionParametersAreComparedCopiedAndChosenForFitting()
         {
@@ -135,7 +135,7 @@ namespace Tests.Markets
             Assert.True(OptionParameterFitMonthMethod.FitContract(Option("H40", DateTime.Now.AddDays(30)), preferences));
         }
 
-        /// <summary>M5: strip quantity, straddle test, implied volatility, greeks and legs strings, copy with new IDs.</summary>
+        /// <summary>Strip quantity, straddle test, implied volatility, greeks and legs strings, copy with new IDs.</summary>
         [Fact]
         public void SpreadsAreMeasuredAndShown()
         {
@@ -171,7 +171,7 @@ namespace Tests.Markets
                 new Spread(Guid.NewGuid(), "Hedged", new SpreadLegCollection { FutureLeg(), legs[1] }, new Pricing(), new NullDeltaStrategy())));
         }
 
-        /// <summary>M6: legs must carry the trade's ID and valid numbers; signed quantities; trade and order strings.</summary>
+        /// <summary>Legs must carry the trade's ID and valid numbers; signed quantities; trade and order strings.</summary>
         [Fact]
         public void TradesAreValidatedAndFormatted()
         {
@@ -195,7 +195,7 @@ namespace Tests.Markets
             Assert.Equal("Buy: 5 ZCH15 F" + Environment.NewLine + "Price: ", new MarketOrderFormatter().ToString(order, displays, displays, displays));
         }
 
-        /// <summary>M7: ticks, the bid/ask midpoint with its no-quote marker, the display factory choice, per-product display settings.</summary>
+        /// <summary>Ticks, the bid/ask midpoint with its no-quote marker, the display factory choice, per-product display settings.</summary>
         [Fact]
         public void PricesConvertAndChooseTheirDisplay()
         {
@@ -217,7 +217,7 @@ namespace Tests.Markets
             Assert.Equal("ZS", new UserPreferencesData().GetPreferenceBasedOnProductCode(new TrimmedAndUppercasedString("zs")).ProductCode.Value);
         }
 
-        /// <summary>M8: security, product, leg type, CFI code, session type and CME time-bracket mappers; clearing rule.</summary>
+        /// <summary>Security, product, leg type, CFI code, session type and CME time-bracket mappers; clearing rule.</summary>
         [Fact]
         public void CodesMapBothWays()
         {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Rtd {
 	/// <summary>
-	/// R7: broadcast statistics, batches of values and the update-complete message, as the add-in takes them in.
+	/// Broadcast statistics, batches of values and the update-complete message, as the add-in takes them in.
 	/// </summary>
 	public class BroadcastBookkeepingTests {
 		[Fact]

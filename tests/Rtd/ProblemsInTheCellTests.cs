@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Rtd {
 	/// <summary>
-	/// R5: what a cell shows when the WTM can't be reached, and the markers the request builder gives bad topics.
+	/// What a cell shows when the WTM can't be reached, and the markers the request builder gives bad topics.
 	/// </summary>
 	public class ProblemsInTheCellTests {
 		[Fact]

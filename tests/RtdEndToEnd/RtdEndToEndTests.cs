@@ -118,7 +118,7 @@ namespace Tests.RtdEndToEnd
       itsWtm = wtm;
     }
 
-    /// <summary>R1: the add-in reads its .config, reaches the WTM over IPC and answers ServerStart and Heartbeat with 1.</summary>
+    /// <summary>The add-in reads its .config, reaches the WTM over IPC and answers ServerStart and Heartbeat with 1.</summary>
     [Fact]
     public void StartConnectsToTheWtmAndAnswersHeartbeat()
     {
@@ -128,7 +128,7 @@ namespace Tests.RtdEndToEnd
       Assert.Equal(1, excel.Heartbeat());
     }
 
-    /// <summary>R2: an OUT topic subscribes; a value the WTM sends comes back through RefreshData.</summary>
+    /// <summary>An OUT topic subscribes; a value the WTM sends comes back through RefreshData.</summary>
     [Fact]
     public void ServerValueReachesTheOutTopic()
     {
@@ -141,7 +141,7 @@ namespace Tests.RtdEndToEnd
       Assert.Equal(2.35m, excel.WaitForValue(21));
     }
 
-    /// <summary>R3: an IN topic is sent to the WTM, answers with the time, and its value reaches the matching OUT topic.</summary>
+    /// <summary>An IN topic is sent to the WTM, answers with the time, and its value reaches the matching OUT topic.</summary>
     [Fact]
     public void InboundPriceIsPublishedToTheOutTopic()
     {
@@ -154,7 +154,7 @@ namespace Tests.RtdEndToEnd
       Assert.Equal(75.25m, excel.WaitForValue(31));
     }
 
-    /// <summary>R4: DisconnectData unsubscribes; ServerTerminate disposes the server and unsubscribes the rest.</summary>
+    /// <summary>DisconnectData unsubscribes; ServerTerminate disposes the server and unsubscribes the rest.</summary>
     [Fact]
     public void DisconnectAndTerminateUnsubscribe()
     {
@@ -170,7 +170,7 @@ namespace Tests.RtdEndToEnd
       Assert.True(excel.ServerIsGone);
     }
 
-    /// <summary>R6: an error logged in the add-in reaches the logging service named in WtmInfo.</summary>
+    /// <summary>An error logged in the add-in reaches the logging service named in WtmInfo.</summary>
     [Fact]
     public void AddInErrorReachesTheLoggingService()
     {

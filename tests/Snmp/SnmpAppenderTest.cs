@@ -10,7 +10,7 @@ namespace Tests.Snmp
     using Xunit;
 
     /// <summary>
-    /// G4: SnmpAppender, configured through log4net, sends an SNMPv1 trap to a UDP listener for the
+    /// SnmpAppender, configured through log4net, sends an SNMPv1 trap to a UDP listener for the
     /// reliability overloads of ILog; the test reads the trap back with a small BER reader.
     /// </summary>
     public class SnmpAppenderTest
