@@ -112,8 +112,9 @@ namespace RTD.Remoting.Client
             BinaryClientFormatterSinkProvider clientProvider = new BinaryClientFormatterSinkProvider();
             BinaryServerFormatterSinkProvider serverProvider = new BinaryServerFormatterSinkProvider();
             
-            // Added based on http://support.microsoft.com/kb/923569
-            serverProvider.TypeFilterLevel = TypeFilterLevel.Full;
+            // Only the WTM's callbacks arrive on this channel, and they carry messages, not delegates or
+            // object references, so the low filter level is enough
+            serverProvider.TypeFilterLevel = TypeFilterLevel.Low;
             
             IpcChannel channel = new IpcChannel(properties, clientProvider, serverProvider);
 
