@@ -3,8 +3,8 @@
  * to local time first, and the result is adjusted around local daylight-saving changes. If the
  * span moves from standard time into daylight time, and the later time falls in the 2 o'clock hour
  * of the same day, the span is measured only up to 2:00. If it moves from daylight time back to
- * standard time, one hour is added when the later time is at or after 2:00 and the earlier time
- * lies in the repeated hour, which the base reads as standard time.
+ * standard time, one hour is added when the later time is at or after 2:00 and the earlier time,
+ * given as local time, lies in the repeated hour, which the base reads as standard time.
  */
 using System;
 using Common.Logging;
@@ -38,8 +38,8 @@ namespace Common.Framework {
       if( TimeCrossesFromDaylightSavingsToNonDaylightSavings(originalTimeIsDaylightSavings, laterTimeIsDaylightSavings) ) {
         if( localMoreRecentTime.Hour >= 2 ) {
           // Example: from 01:30 to 03:00 gives the base result plus 3,600,000. An earlier time
-          // outside the repeated hour gets no extra hour.
-          if( ShouldAddHourToMillsecondsPassed(localOriginalTime) ) return base.CalculateMillisecondsPassed(localOriginalTime, localMoreRecentTime) + MillisecondsInOneHour;
+          // outside the repeated hour, or given in UTC, which names its instant, gets no extra hour.
+          if( !DateTimeKind.Utc.Equals(originalTime.Kind) && ShouldAddHourToMillsecondsPassed(localOriginalTime) ) return base.CalculateMillisecondsPassed(localOriginalTime, localMoreRecentTime) + MillisecondsInOneHour;
         }
       }
       return base.CalculateMillisecondsPassed(localOriginalTime, localMoreRecentTime);

@@ -66,6 +66,8 @@ namespace Tests.Framework
         Assert.Equal((long)TimeSpan.FromHours(6).TotalMilliseconds, helper.CalculateMillisecondsPassed(evening, morning));
         // The base reads 01:30 as standard time (5,400,000); the first 01:30 was an hour earlier.
         Assert.Equal(9000000L, helper.CalculateMillisecondsPassed(repeatedHour, morning));
+        // A UTC time names its instant, so the first 01:30 (05:30 UTC) to 03:00 is two and a half hours.
+        Assert.Equal(9000000L, helper.CalculateMillisecondsPassed(new DateTime(2024, 11, 3, 5, 30, 0, DateTimeKind.Utc), morning));
       }
       finally
       {
