@@ -34,9 +34,8 @@ namespace Common.IO
 		public override void Flush()
 		{
 			if ( theLog.IsTraceEnabled ) theLog.Trace("[Flush] called");
-			// FlushFinalBlock writes the padded last block and may be called only once per stream;
-			// data cannot be added after this flush.
-			itsEncryptionStream.FlushFinalBlock();
+			// The padded last block can be written only once, so the CryptoStream writes it when it is
+			// disposed; data can still be added after this flush.
 			base.Flush();
 		}
 

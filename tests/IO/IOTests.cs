@@ -98,7 +98,10 @@ namespace Tests.IO
       MemoryStream target = new MemoryStream();
       using (IStream stream = new SymmetricCryptographyStream(target, CryptoStreamMode.Write, "secret"))
       {
-        stream.Write(plain, 0, plain.Length);
+        // Flushed mid-write and again at the end, as any stream may be.
+        stream.Write(plain, 0, 1000);
+        stream.Flush();
+        stream.Write(plain, 1000, plain.Length - 1000);
         stream.Flush();
       }
       byte[] encrypted = target.ToArray();
