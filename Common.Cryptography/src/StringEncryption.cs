@@ -2,6 +2,7 @@ namespace Common.Cryptography
 {
 	// CLR Namespaces
 	using System;
+	using System.Configuration;
 	using System.IO;
 	using System.Security.Cryptography;
 	using System.Text;
@@ -12,7 +13,11 @@ namespace Common.Cryptography
     [Serializable]
     public class StringEncryption
     {
-        public static readonly String theAlgorithmSecret = "<string-encryption-secret>";
+        /// <summary>
+        /// The secret of the one-argument overloads, set for each installation by the appSetting
+        /// Common.Cryptography.StringEncryption.Secret rather than carried in the assembly.
+        /// </summary>
+        public static readonly String theAlgorithmSecret = ConfigurationManager.AppSettings["Common.Cryptography.StringEncryption.Secret"];
         private static ILog theLog = new LoggerManager().GetLogger(typeof(StringEncryption));
 
         public virtual String Decrypt(String encryptedText) { return Decrypt(encryptedText, theAlgorithmSecret); }

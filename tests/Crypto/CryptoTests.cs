@@ -18,6 +18,7 @@ namespace Tests.Crypto
       Assert.NotEmpty(Convert.FromBase64String(encrypted));
       Assert.Equal(text, encryption.Decrypt(encrypted, "secret"));
       Assert.Equal(text, encryption.Decrypt(encryption.Encrypt(text)));
+      Assert.Equal(text, encryption.Decrypt(encryption.Encrypt(text), "test secret"));
       Assert.NotEqual(encrypted, encryption.Encrypt(text, "other secret"));
 
       using (RijndaelAlgorithm first = new RijndaelAlgorithm("secret"))
